@@ -3,6 +3,10 @@ using UnityEngine;
 
 [Serializable]
 public partial class Change_text_shader_color : MonoBehaviour {
+	public Shader new_shader;
+	public bool povolit_zmenu_shadera;
+	public Color new_color;
+
 	public virtual void Start(
 	) {
 		bool a = true;

@@ -1,0 +1,219 @@
+// The host program: it does Unity's part for the game's scripts. It builds the scenes (Scenes.cs),
+// runs the engine stand-in's frame loop and takes the user's input, one command a line on standard
+// input:
+//   frames N                    run N frames (0.02 s each)
+//   press B / release B         hold or let go of input button B ("Fire1", "Cancel", ...)
+//   tap B                       press B for one frame, then release it for one frame
+//   key K                       key K (Return, Escape, ...) down for one frame
+//   axis A V                    set input axis A ("Mouse X", ...) to V
+//   mouse X Y                   move the mouse to screen position X, Y
+//   joysticks [NAME...]         the joysticks plugged in (none when no name is given)
+//   screen W H                  the screen size in pixels
+//   click OBJECT COMPONENT METHOD [ARG]   a UI click: the button's method is called
+//   slide OBJECT VALUE          drag a slider or scrollbar to VALUE
+//   contact MESSAGE A B         the physics engine reports a contact between objects A and B:
+//                               trigger-enter, trigger-stay, trigger-exit, collision-enter, collision-stay
+//   show                        print what is shown: scene, cameras, canvases, boards, texts
+//   get OBJECT COMPONENT MEMBER print a field or property of a component
+//   prefs KEY...                print PlayerPrefs values
+//   achievements                print the achievements stored with Steam
+// Names with spaces go in double quotes; a line starting with # is a comment.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Start();
+		string line;
+		while ((line = Console.ReadLine()) != null && !Application.quit_requested)
+		{
+			if (line.Trim().Length == 0) continue;
+			Console.WriteLine("> " + line.Trim());
+			Run(line);
+		}
+	}
+
+	/// <summary>
+	/// A first launch: a new engine, and the Menu scene, which Unity loads first.
+	/// </summary>
+	public static void Start()
+	{
+		Engine.Reset();
+		Engine.scene_builder = Scenes.Build;
+		Engine.LoadScene("Menu");
+	}
+
+	public static void Run(string line)
+	{
+		List<string> words = Split(line);
+		if (words.Count == 0 || words[0].StartsWith("#")) return;
+		string[] a = words.Skip(1).ToArray();
+		switch (words[0])
+		{
+			case "frames": Engine.Frames(int.Parse(a[0])); break;
+			case "press": Input.SetButton(a[0], true); break;
+			case "release": Input.SetButton(a[0], false); break;
+			case "tap":
+				Input.SetButton(a[0], true);
+				Engine.Frame();
+				Input.SetButton(a[0], false);
+				Engine.Frame();
+				break;
+			case "key":
+				var key = (KeyCode)Enum.Parse(typeof(KeyCode), a[0]);
+				Input.SetKey(key, true);
+				Engine.Frame();
+				Input.SetKey(key, false);
+				break;
+			case "axis": Input.SetAxis(a[0], Number(a[1])); break;
+			case "mouse": Input.mousePosition = new Vector3(Number(a[0]), Number(a[1]), 0); break;
+			case "joysticks": Input.SetJoysticks(a); break;
+			case "screen": UnityEngine.Screen.width = int.Parse(a[0]); UnityEngine.Screen.height = int.Parse(a[1]); break;
+			case "click": Click(a[0], a[1], a[2], a.Length > 3 ? a[3] : null); break;
+			case "slide": Slide(a[0], Number(a[1])); break;
+			case "contact": Engine.Contact(Message(a[0]), Find(a[1]), Find(a[2])); break;
+			case "show": Show(); break;
+			case "get": Console.WriteLine(a[0] + "." + a[1] + "." + a[2] + " = " + Format(Member(a[0], a[1], a[2]))); break;
+			case "prefs":
+				foreach (string k in a) Console.WriteLine(k + " = " + (PlayerPrefs.HasKey(k) ? PlayerPrefs.GetInt(k) != 0 || PlayerPrefs.GetFloat(k) == 0 ? PlayerPrefs.GetInt(k).ToString() : Format(PlayerPrefs.GetFloat(k)) : "(none)"));
+				break;
+			case "achievements":
+				var got = new List<string>();
+				for (int i = 1; i <= 21; i++)
+				{
+					Steamworks.SteamUserStats.GetAchievement("ACHIEVEMENT_" + i, out bool done);
+					if (done) got.Add(i.ToString());
+				}
+				Console.WriteLine("achievements: " + (got.Count == 0 ? "none" : string.Join(", ", got)));
+				break;
+			default: Console.WriteLine("unknown command: " + words[0]); break;
+		}
+	}
+
+	static List<string> Split(string line)
+	{
+		var words = new List<string>();
+		int i = 0;
+		while (i < line.Length)
+		{
+			if (char.IsWhiteSpace(line[i])) { i++; continue; }
+			int end;
+			if (line[i] == '"')
+			{
+				end = line.IndexOf('"', i + 1);
+				if (end < 0) end = line.Length;
+				words.Add(line.Substring(i + 1, end - i - 1));
+				i = end + 1;
+				continue;
+			}
+			end = i;
+			while (end < line.Length && !char.IsWhiteSpace(line[end])) end++;
+			words.Add(line.Substring(i, end - i));
+			i = end;
+		}
+		return words;
+	}
+
+	static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	static string Message(string kind)
+	{
+		string[] parts = kind.Split('-');
+		return "On" + char.ToUpper(parts[0][0]) + parts[0].Substring(1) + char.ToUpper(parts[1][0]) + parts[1].Substring(1);
+	}
+
+	static GameObject Find(string name) => GameObject.Find(name) ?? throw new ArgumentException("no active object named " + name);
+
+	static Component ComponentOf(string obj, string type)
+		=> Find(obj).GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == type) ?? throw new ArgumentException(obj + " has no " + type);
+
+	/// <summary>
+	/// What the event system does for a click: the method wired on the button is called.
+	/// </summary>
+	public static void Click(string obj, string type, string method, string arg = null)
+	{
+		Component target = ComponentOf(obj, type);
+		MethodInfo m = target.GetType().GetMethod(method);
+		object[] args = m.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+		try { m.Invoke(target, args); }
+		catch (TargetInvocationException e) { Engine.Report(target, method, e.InnerException); }
+	}
+
+	/// <summary>
+	/// Dragging a slider or scrollbar: its value changes, then its On Value Changed event runs.
+	/// </summary>
+	public static void Slide(string obj, float value)
+	{
+		GameObject go = Find(obj);
+		if (go.GetComponent<Slider>() is Slider slider) slider.value = value;
+		else go.GetComponent<Scrollbar>().value = value;
+		if (Scenes.value_changed.TryGetValue(go, out Action changed))
+		{
+			try { changed(); }
+			catch (Exception e) { Engine.Report(go, "OnValueChanged", e); }
+		}
+	}
+
+	static object Member(string obj, string type, string name)
+	{
+		Component c = ComponentOf(obj, type);
+		const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+		FieldInfo f = c.GetType().GetField(name, any);
+		if (f != null) return f.GetValue(f.IsStatic ? null : c);
+		PropertyInfo p = c.GetType().GetProperty(name, any);
+		return p.GetValue(c);
+	}
+
+	static string Format(object value)
+	{
+		switch (value)
+		{
+			case float f: return f.ToString("0.###", CultureInfo.InvariantCulture);
+			case GameObject go: return go ? go.name : "null";
+			case null: return "null";
+			default: return Convert.ToString(value, CultureInfo.InvariantCulture);
+		}
+	}
+
+	static IEnumerable<T> All<T>() where T : Component => Engine.Objects.SelectMany(go => go.GetComponents<T>());
+
+	/// <summary>
+	/// On an enabled canvas and not on a board that is off screen.
+	/// </summary>
+	static bool Visible(Component c)
+	{
+		for (Transform t = c.transform; t != null; t = t.parent)
+		{
+			if (t.GetComponent<UI_preview_manualcontrol>() is UI_preview_manualcontrol board && board && t != c.transform
+				&& (board.preview_state <= 0f || board.preview_state >= 1f)) return false;
+			if (t.GetComponent<Canvas>() is Canvas canvas && canvas) return canvas.enabled;
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// What the player sees: the scene, the cameras and canvases that draw, the animator states of
+	/// the boards on those canvases, their texts and the selected button.
+	/// </summary>
+	public static void Show()
+	{
+		Console.WriteLine("scene: " + UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Console.WriteLine("cameras: " + string.Join(", ", All<Camera>().Where(c => c.enabled).Select(c => c.name)));
+		Console.WriteLine("canvases: " + string.Join(", ", All<Canvas>().Where(c => c.enabled).Select(c => c.name)));
+		Console.WriteLine("animators: " + string.Join(", ", All<Animator>().Where(a => a.enabled && Visible(a) && (a.GetComponent<UI_preview_manualcontrol>() || a.name == "Shadow" || a.name == "DeathMessage" || a.name == "WinMessage")).Select(a => a.name + "=" + a.current_state)));
+		foreach (Text t in All<Text>().Where(t => t.enabled && t.text != "" && Visible(t) && !t.name.EndsWith("_Shadow") && !t.name.EndsWith("_shadow")))
+			Console.WriteLine("  " + t.name + ": " + t.text);
+		foreach (TextMesh t in All<TextMesh>().Where(t => t.text != "" && !t.name.EndsWith("Shadow") && !t.name.EndsWith("_shadow")))
+			Console.WriteLine("  " + t.name + ": " + t.text);
+		GameObject selected = EventSystem.current ? EventSystem.current.currentSelectedGameObject : null;
+		if (selected) Console.WriteLine("selected: " + selected.name);
+	}
+}
