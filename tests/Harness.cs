@@ -45,6 +45,19 @@ public abstract class Harness
 		foreach (string line in lines) Program.Run(line);
 	}
 
+	/// <summary>
+	/// What the host prints (OpenURL, Quit, Debug.Log) while the lines run.
+	/// </summary>
+	protected static string Printed(params string[] lines)
+	{
+		var written = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(written);
+		try { Run(lines); }
+		finally { System.Console.SetOut(console); }
+		return written.ToString();
+	}
+
 	protected static GameObject Find(string name) => GameObject.Find(name);
 
 	protected static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
@@ -52,11 +65,22 @@ public abstract class Harness
 	protected static string State(string name) => Get<Animator>(name).current_state;
 
 	/// <summary>
-	/// Loads a scene as the game would, and runs its first frame.
+	/// A first launch straight into a scene, as Unity's editor plays the open scene.
+	/// </summary>
+	protected static void Launch(string scene)
+	{
+		Engine.Reset();
+		Stored_Data.load_awake_only_once_check = true;
+		Engine.LoadScene(scene);
+		Engine.Frame();
+	}
+
+	/// <summary>
+	/// Loads a scene as the game would (at the end of a frame), and runs the scene's first frame.
 	/// </summary>
 	protected static void Load(string scene)
 	{
 		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
-		Engine.Frame();
+		Engine.Frames(2);
 	}
 }

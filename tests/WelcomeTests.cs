@@ -19,5 +19,20 @@ public class WelcomeTests : Harness
 		Assert.Null(Find("WelcomeBoard"));
 		Assert.Equal("CareerUIShown", State("Menu_Horizontal_Top"));
 		Assert.Empty(Engine.errors);
+
+		Load("Menu");
+		Run("frames 2");
+		Assert.Null(Find("WelcomeBoard"));
+		Assert.Equal("CareerUIShown", State("Menu_Horizontal_Top"));
+	}
+
+	[Fact]
+	public void Cancel_closes_the_welcome_board_and_unlocks_achievement_18()
+	{
+		Run("frames 20", "tap Cancel", "frames 20");
+
+		Assert.Null(Find("WelcomeBoard"));
+		Steamworks.SteamUserStats.GetAchievement("ACHIEVEMENT_18", out bool unlocked);
+		Assert.True(unlocked);
 	}
 }

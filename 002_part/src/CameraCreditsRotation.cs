@@ -24,7 +24,7 @@ if(gameObject.transform.eulerAngles.x < 360){
 	gameObject.transform.eulerAngles = new Vector3(332.5F,gameObject.transform.eulerAngles.y , 320.5f);}
 }
 if(gameObject.transform.eulerAngles.x < 360){
-if(gameObject.transform.eulerAngles.x > 190){
+if(gameObject.transform.eulerAngles.x > 332.5){
 	gameObject.transform.eulerAngles = new Vector3(332.5F,gameObject.transform.eulerAngles.y , 320.5f);}
 }
 

@@ -112,7 +112,7 @@ public class MenuControl: MonoBehaviour {
 					MPM_to_MM (); //Main menu
 					return;
 				} else if (GameObject.Find ("PartyMessage").GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("CareerUIShownPreview")) {
-					GameObject.Find ("PartyMessage").GetComponent<CharacterMessage> ().PressedOK ();
+					GameObject.Find ("PartyMessage").GetComponent<PartyMessage> ().PressedOK ();
 					return;
 				}
 

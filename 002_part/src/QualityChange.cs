@@ -43,7 +43,7 @@ public class QualityChange : MonoBehaviour
 
                         GameObject.Find("QualityScrollbar").GetComponent<Scrollbar>().value = 1f;
                         set_first = true;
-                        QualitySettings.SetQualityLevel(3, true);
+                        QualitySettings.SetQualityLevel(5, true);
                         break;
                     }
                     ;

@@ -128,7 +128,7 @@ public class Stored_Data : MonoBehaviour {
 			PlayerPrefs.SetInt("options_xag",1);
 			PlayerPrefs.SetInt("options_yag",1);
 
-			PlayerPrefs.SetInt("gui_size", 1);
+			PlayerPrefs.SetInt("options_gui", 1);
 
 		
 		}
@@ -320,10 +320,10 @@ public class Stored_Data : MonoBehaviour {
 			PlayerPrefs.SetInt("options_yag",1);
 		}
 
-		if (PlayerPrefs.HasKey("gui_size")){
+		if (PlayerPrefs.HasKey("options_gui")){
 			
 		} else{
-			PlayerPrefs.SetInt("gui_size",1);
+			PlayerPrefs.SetInt("options_gui",1);
 		}
 
 
