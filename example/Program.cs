@@ -37,7 +37,11 @@ public static class Program
 		{
 			if (line.Trim().Length == 0) continue;
 			Console.WriteLine("> " + line.Trim());
-			Run(line);
+			try { Run(line); }
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+			{
+				Console.WriteLine("cannot do that: " + e.Message);
+			}
 		}
 	}
 

@@ -65,6 +65,15 @@ public abstract class Harness
 	protected static string State(string name) => Get<Animator>(name).current_state;
 
 	/// <summary>
+	/// A later launch: the game starts again on what PlayerPrefs hold, in the given scene.
+	/// </summary>
+	protected static void Relaunch(string scene = "Menu")
+	{
+		Stored_Data.load_awake_only_once_check = true;
+		Load(scene);
+	}
+
+	/// <summary>
 	/// A first launch straight into a scene, as Unity's editor plays the open scene.
 	/// </summary>
 	protected static void Launch(string scene)

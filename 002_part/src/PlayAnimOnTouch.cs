@@ -108,11 +108,11 @@ public class PlayAnimOnTouch : MonoBehaviour {
                     {
                         Stored_Data.IncrementUnlockedLevels();
                         Unlockables.want_show = true;
+                        MenuOrganizer.story_level_finish = true;
                     }
 
                     // This runs after either branch above, so on the last stage UnlockShit and
                     // Achievements_unlock are called a second time with the same level.
-                    MenuOrganizer.story_level_finish = true;
                     // Odd level numbers always set want_show, even when the branch above did not.
                     if (level_number % 2 == 1)
                     {
