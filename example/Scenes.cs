@@ -575,7 +575,7 @@ public static class Scenes
 		int number = int.Parse(System.Text.RegularExpressions.Regex.Match(scene, @"\d+$").Value);
 
 		GameObject cam = Cam("Main Camera", true);
-		At(cam, 0, 0, -40);
+		At(cam, 0, -3, -40);
 		cam.AddComponent<AudioListener>();
 		Anim(cam, "CameraShake", false);
 		cam.AddComponent<Stored_Data>();
