@@ -214,9 +214,9 @@ public static class Program
 		Console.WriteLine("canvases: " + string.Join(", ", All<Canvas>().Where(c => c.enabled).Select(c => c.name)));
 		Console.WriteLine("animators: " + string.Join(", ", All<Animator>().Where(a => a.enabled && Visible(a) && (a.GetComponent<UI_preview_manualcontrol>() || a.name == "Shadow" || a.name == "DeathMessage" || a.name == "WinMessage")).Select(a => a.name + "=" + a.current_state)));
 		foreach (Text t in All<Text>().Where(t => t.enabled && t.text != "" && Visible(t) && !t.name.EndsWith("_Shadow") && !t.name.EndsWith("_shadow")))
-			Console.WriteLine("  " + t.name + ": " + t.text);
+			Console.WriteLine("  " + (t.name == "Text" ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text);
 		foreach (TextMesh t in All<TextMesh>().Where(t => t.text != "" && !t.name.EndsWith("Shadow") && !t.name.EndsWith("_shadow")))
-			Console.WriteLine("  " + t.name + ": " + t.text);
+			Console.WriteLine("  " + (t.name == "Text" ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text);
 		GameObject selected = EventSystem.current ? EventSystem.current.currentSelectedGameObject : null;
 		if (selected) Console.WriteLine("selected: " + selected.name);
 	}

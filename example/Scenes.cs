@@ -619,7 +619,7 @@ public static class Scenes
 		movable.AddComponent<Collider>();
 		movable.AddComponent<Rigidbody>().isKinematic = true;
 		At(Body("falling_object", null, "GrabEnvironment"), 0, 3, -30).GetComponent<Rigidbody>().isKinematic = true;
-		At(Body("critical_object", null, "GrabEnvironment"), 2, 3, -30).GetComponent<Rigidbody>().isKinematic = true;
+		if (!cc) At(Body("critical_object", null, "GrabEnvironment"), 2, 3, -30).GetComponent<Rigidbody>().isKinematic = true;
 		At(Make("frozen_object", null, "GrabEnvironment"), -2, 3, -30).AddComponent<Collider>();
 		GameObject ladder_parent = At(Make("LadderParent"), 0, 5, -30);
 		Anim(ladder_parent, "LadderMove", false);
@@ -774,8 +774,7 @@ public static class Scenes
 		CrazyCarts_Logic logic = cam.AddComponent<CrazyCarts_Logic>();
 		GameObject cart = At(Body("Cart", null), 0, -2, -30);
 		cart.GetComponent<Rigidbody>().isKinematic = true;
-		GameObject grip = At(Make("critical_object", cart, "GrabEnvironment"), 0, 1, -30);
-		grip.AddComponent<Collider>();
+		At(Body("critical_object", cart, "GrabEnvironment"), 0, 1, -30).GetComponent<Rigidbody>().isKinematic = true;
 		var thrusters = new List<Transform>();
 		for (int i = 1; i <= 2; i++)
 		{

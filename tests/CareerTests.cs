@@ -36,6 +36,7 @@ public class CareerTests : Harness
 	public void The_career_screen_steps_through_the_unlocked_stages_and_plays_the_chosen_one()
 	{
 		Unlocked(3);
+		Assert.True(Get<Canvas>("CareerCanvas").enabled);
 		Assert.Equal(3, Level_selection.current_stage);
 		Assert.False(Get<Button>("Career_Button_Right").interactable);
 		Run("click \"Main Camera\" Level_selection PreviousStage", "frames 2", "click \"Main Camera\" Level_selection PreviousStage", "frames 20");

@@ -65,12 +65,14 @@ public abstract class Harness
 	protected static string State(string name) => Get<Animator>(name).current_state;
 
 	/// <summary>
-	/// A later launch: the game starts again on what PlayerPrefs hold, in the given scene.
+	/// A later launch: the game starts again on what PlayerPrefs hold, in the given scene, and the
+	/// scene's opening fade runs out.
 	/// </summary>
 	protected static void Relaunch(string scene = "Menu")
 	{
 		Stored_Data.load_awake_only_once_check = true;
 		Load(scene);
+		Engine.Frames(20);
 	}
 
 	/// <summary>

@@ -153,7 +153,7 @@ public class MenuControl: MonoBehaviour {
 				if (GameObject.Find ("ChallengesEverythingElse").GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("CareerUIShown")) { 
 					Challenges_to_MainMenu(); //Main menu
 					return;
-				} else if (GameObject.Find ("ChallengesBoard").GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("CareerUIShownPreview")) { 
+				} else if (GameObject.Find ("ChallengesBoard") && GameObject.Find ("ChallengesBoard").GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("CareerUIShownPreview")) { 
 					GameObject.Find ("ChallengesBoard").GetComponent<ChallengesMessage>().PressedOK();
 					return;
 				} else if (GameObject.Find ("ChallengesUnlockedBoard").GetComponent<Animator> ().GetCurrentAnimatorStateInfo (0).IsName ("CareerUIShownPreview")) { 
