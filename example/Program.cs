@@ -181,8 +181,10 @@ public static class Program
 		switch (value)
 		{
 			case float f: return f.ToString("0.###", CultureInfo.InvariantCulture);
-			case GameObject go: return go ? go.name : "null";
+			case Material m: return m.color.ToString();
+			case UnityEngine.Object o: return o ? o.name : "null";
 			case null: return "null";
+			case System.Collections.IList list: return "[" + string.Join(", ", list.Cast<object>().Select(Format)) + "]";
 			default: return Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
 	}

@@ -118,7 +118,7 @@ public class MP_PlayerSelection : MonoBehaviour {
 					{
 						if(C1_State == C2_State || C1_State == C3_State)
 						{
-							C1_State = C1_State + 1;
+							C1_State = (C1_State + 1) % 6;
 						}
 					}
 					else
@@ -194,7 +194,7 @@ public class MP_PlayerSelection : MonoBehaviour {
 					{
 						if(C2_State == C1_State || C2_State == C3_State)
 						{
-							C2_State = C2_State + 1;
+							C2_State = (C2_State + 1) % 6;
 						}
 					}
 					else
@@ -262,7 +262,7 @@ public class MP_PlayerSelection : MonoBehaviour {
 					{
 						if(C3_State == C1_State || C3_State == C2_State)
 						{
-							C3_State = C3_State + 1;
+							C3_State = (C3_State + 1) % 6;
 						}
 					}
 					else
