@@ -185,6 +185,8 @@ public static class Program
 			case UnityEngine.Object o: return o ? o.name : "null";
 			case null: return "null";
 			case System.Collections.IList list: return "[" + string.Join(", ", list.Cast<object>().Select(Format)) + "]";
+			case Navigation n: return n.mode + " left=" + Format(n.selectOnLeft) + " right=" + Format(n.selectOnRight) + " up=" + Format(n.selectOnUp) + " down=" + Format(n.selectOnDown);
+			case ColorBlock b: return "highlighted " + b.highlightedColor;
 			default: return Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
 	}
@@ -221,5 +223,6 @@ public static class Program
 			Console.WriteLine("  " + (t.name == "Text" ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text);
 		GameObject selected = EventSystem.current ? EventSystem.current.currentSelectedGameObject : null;
 		if (selected) Console.WriteLine("selected: " + selected.name);
+		Console.WriteLine("cursor: " + (Cursor.visible ? "visible" : "hidden") + ", " + Cursor.lockState);
 	}
 }

@@ -89,6 +89,24 @@ public static class Scenes
 		return go;
 	}
 
+	/// <summary>
+	/// The explicit navigation links set in the inspector: each button leads to the next one, left
+	/// to right or top to bottom.
+	/// </summary>
+	static void Chain(bool horizontal, params GameObject[] buttons)
+	{
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			Selectable s = buttons[i].GetComponent<Selectable>();
+			Navigation nav = s.navigation;
+			Selectable before = i > 0 ? buttons[i - 1].GetComponent<Selectable>() : null;
+			Selectable after = i < buttons.Length - 1 ? buttons[i + 1].GetComponent<Selectable>() : null;
+			if (horizontal) { nav.selectOnLeft = before; nav.selectOnRight = after; }
+			else { nav.selectOnUp = before; nav.selectOnDown = after; }
+			s.navigation = nav;
+		}
+	}
+
 	static Slider Slide(string name, GameObject parent, float min, float max, Action changed)
 	{
 		GameObject go = Ui(name, parent);
@@ -276,8 +294,10 @@ public static class Scenes
 		GameObject canvas = Screen_canvas("MainCanvas", true);
 		GameObject top = Ui("Menu_Horizontal_Top", canvas);
 		Anim(top, "CareerUIShown");
+		var buttons = new List<GameObject>();
 		foreach (string b in new[] { "Menu_Story_Button", "Menu_Characater_Button", "Menu_Editor_Button", "Menu_Challenges_Button", "Menu_Options_Button", "Menu_Credits_Button" })
-			Btn(b, top);
+			buttons.Add(Btn(b, top));
+		Chain(true, buttons.ToArray());
 		top.transform.Find("Menu_Story_Button").gameObject.AddComponent<ButtonSounds>();
 		Anim(Ui("Menu_Horizontal_Bot", canvas), "Menu_Bot_Shown");
 		Label("MoreGames_Text", canvas, "More games").gameObject.AddComponent<MoreGamesEffect>().C_over = Color.red;
@@ -302,6 +322,9 @@ public static class Scenes
 		Slide("SENSITIVITY_slider", options, 0, 1, data.SaveSENSITIVITY);
 		Ui("QualityScrollbar", options).AddComponent<Scrollbar>();
 		Btn("Options_Close_Button", options);
+		Chain(false, options.transform.Find("GUI_slider").gameObject, options.transform.Find("SFX_slider").gameObject,
+			options.transform.Find("MUSIC_slider").gameObject, options.transform.Find("SENSITIVITY_slider").gameObject,
+			options.transform.Find("Options_Close_Button").gameObject);
 
 		GameObject climber = Make("Menu_Climber", main_objects);
 		GameObject head = Make("Menu_Climber_H", climber);
@@ -358,7 +381,7 @@ public static class Scenes
 		preview.AddComponent<LevelPreview_COOP>();
 		Labels(preview, "Career_Level_Info", "Career_LevelInfo_Coop", "Career_LevelInfo_Coop1", "Career_LevelInfo_Coop2", "Career_LevelInfo_Name");
 		Label("Career_Button_Coop_Text", preview);
-		Btn("Career_Button_Play", preview);
+		Btn("Career_Button_Play", preview).AddComponent<ButtonSelectNextIfDisabled>().is_special = true;
 		Btn("Career_Button_Leaderboards", preview);
 		Ui("LevelIcon", preview).AddComponent<Image>();
 
@@ -421,8 +444,11 @@ public static class Scenes
 		GameObject rest = Ui("Character_EverythingElse", canvas);
 		Anim(rest, "CareerUIShown");
 		Btn("Character_Customization_Button_Menu", rest);
-		Btn("Character_Button_Left", rest);
-		Btn("Character_Button_Right", rest);
+		GameObject left = Btn("Character_Button_Left", rest);
+		GameObject right = Btn("Character_Button_Right", rest);
+		right.AddComponent<ButtonSelectNextIfDisabled>().target_object = left;
+		left.AddComponent<ButtonSelectNextIfDisabled>().target_object = right;
+		right.AddComponent<FixUnlockedButtons>();
 		GameObject board = Board("CharacterBoard", canvas);
 		board.AddComponent<CharacterMessage>();
 		Btn("CharacterBoard_Button_Close", board);
@@ -505,6 +531,7 @@ public static class Scenes
 		Anim(Ui("MinigamesPlayers", canvas), "MinigamesPlayerUIShown");
 		GameObject enter = Btn("PartyMode_Enter", canvas);
 		Anim(enter, "CareerUIHiddenEnter");
+		Chain(true, rest.transform.Find("Player4_Button").gameObject, menu_button);
 		PartyMode_ButtonConnections links = rest.transform.Find("Player4_Button").gameObject.AddComponent<PartyMode_ButtonConnections>();
 		links.EnterButton = enter;
 		links.OtherButton = menu_button;
@@ -723,6 +750,13 @@ public static class Scenes
 		Anim(after.gameObject, "DoorOpen", false);
 		after.tutorial_manager_object = canvas;
 		after.set_tutorial_value_to = 12;
+		GameObject door_trigger = At(Make("TutorialDoorTrigger"), 0, 6, -30);
+		door_trigger.AddComponent<Collider>();
+		PlayAnimOnTouch opens = door_trigger.AddComponent<PlayAnimOnTouch>();
+		opens.is_trigger = true;
+		opens.just_effect = true;
+		opens.start_anim_of_object = after.gameObject;
+		opens.add_rigidbodies = new GameObject[0];
 
 		GameObject screens = Make("TutorialScreens");
 		screens.AddComponent<TutorialScreens>();
