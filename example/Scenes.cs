@@ -248,6 +248,7 @@ public static class Scenes
 		GameObject character_objects = Make("Character_objects");
 		GameObject challenges_objects = Make("Challenges_objects");
 		GameObject multiplayer_objects = Make("Multiplayer_objects");
+		foreach (GameObject hidden in new[] { career_objects, character_objects, challenges_objects, multiplayer_objects }) hidden.SetActive(false);
 
 		GameObject cam = Cam("Main Camera", true);
 		cam.AddComponent<AudioListener>();
@@ -268,7 +269,7 @@ public static class Scenes
 		Common("Menu");
 
 		MainScreen(cam, main_objects);
-		CareerScreen(cam);
+		CareerScreen(cam, career_objects);
 		CharacterScreen(cam, main_objects, character_objects);
 		ChallengesScreen(cam);
 		MultiplayerScreen(cam);
@@ -340,7 +341,7 @@ public static class Scenes
 		spawner.spawn_values = new[] { new Vector4(-30, 0, 40, 0.25f), new Vector4(30, 0, 40, 0.75f) };
 	}
 
-	static void CareerScreen(GameObject cam)
+	static void CareerScreen(GameObject cam, GameObject career_objects)
 	{
 		GameObject canvas = Screen_canvas("CareerCanvas", false);
 		Level_selection selection = cam.AddComponent<Level_selection>();
@@ -433,7 +434,8 @@ public static class Scenes
 		Btn("CarreerFinishBoard_Button_Close", finish);
 
 		GameObject level_cam = Cam("Level_Camera", false);
-		Anim(level_cam, "LEVEL_SELECTION_AT_1");
+		Anim(level_cam, "LEVEL_SELECTION_AT_1", false);
+		Make("Career_Start", career_objects).AddComponent<MENU_CAREER_LEVEL_START>();
 		canvas.GetComponent<CanvasScalerAutoEnabler>().check_camera = level_cam.transform;
 		Make("Level_Camera_Moving_Parent");
 	}
@@ -832,7 +834,7 @@ public static class Scenes
 		GameObject props = At(Make("Props"), 20, 0, -30);
 		Anim(Body("BearTrap", props), "Snap", false).gameObject.AddComponent<BearTrap>();
 
-		GameObject electric = Body("ElectrifiedObject", props);
+		GameObject electric = At(Body("ElectrifiedObject", props), 1, 0, 0);
 		ElectrifiedObject shock = electric.AddComponent<ElectrifiedObject>();
 		shock.sparks_prefab = Make("Sparks", electric);
 		shock.sparks_prefab.AddComponent<ParticleSystem>().Stop();
