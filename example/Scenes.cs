@@ -183,6 +183,17 @@ public static class Scenes
 		return s;
 	}
 
+	/// <summary>
+	/// The gamepad and cursor handling every scene's main camera carries.
+	/// </summary>
+	static void Controls(GameObject cam)
+	{
+		ControllerControlClass controller = cam.AddComponent<ControllerControlClass>();
+		controller.button_white = Color.white;
+		controller.button_red = Color.red;
+		cam.AddComponent<HideCursor>();
+	}
+
 	static GameObject Body(string name, GameObject parent, string tag = null)
 	{
 		GameObject go = Make(name, parent, tag);
@@ -261,10 +272,7 @@ public static class Scenes
 		menu.Multiplayer_objects = multiplayer_objects;
 		cam.AddComponent<SFX_Controlls>();
 		cam.AddComponent<QualityChange>();
-		ControllerControlClass controller = cam.AddComponent<ControllerControlClass>();
-		controller.button_white = Color.white;
-		controller.button_red = Color.red;
-		cam.AddComponent<HideCursor>();
+		Controls(cam);
 		cam.AddComponent<CameraMenuRotation>();
 		Common("Menu");
 
@@ -616,10 +624,7 @@ public static class Scenes
 		cam.AddComponent<InGameMenuControl>();
 		cam.AddComponent<ScoreCounter>();
 		cam.AddComponent<SFX_Controlls>();
-		ControllerControlClass controller = cam.AddComponent<ControllerControlClass>();
-		controller.button_white = Color.white;
-		controller.button_red = Color.red;
-		cam.AddComponent<HideCursor>();
+		Controls(cam);
 		SwitchMoovementScript coop = cam.AddComponent<SwitchMoovementScript>();
 		coop.blue_color = new Material { name = "blue", color = new Color(0, 0, 1) };
 		coop.green_color = new Material { name = "green", color = new Color(0, 1, 0) };
@@ -876,7 +881,9 @@ public static class Scenes
 			if (i == 1) stairs.force_field1 = field.transform; else stairs.force_field2 = field.transform;
 		}
 
-		Make("Turbine", props).AddComponent<Turbine>();
+		GameObject turbine = Make("Turbine", props);
+		turbine.AddComponent<Collider>();
+		turbine.AddComponent<Turbine>();
 
 		GameObject piston = Make("PistonLadder", props);
 		Anim(piston, "PistonLadderClosed");
@@ -934,7 +941,9 @@ public static class Scenes
 		glue.AddComponent<Collider>();
 		glue.AddComponent<connect_objects_with_fixedjoint>().to_be_grabbed = Body("GluedCrate", props).transform;
 
-		Make("CameraStop", props).AddComponent<StopCameraOnTouch>();
+		GameObject camera_stop = Make("CameraStop", props);
+		camera_stop.AddComponent<Collider>();
+		camera_stop.AddComponent<StopCameraOnTouch>();
 		GameObject disco = Make("DiscoTile", props);
 		disco.AddComponent<Renderer>();
 		disco.AddComponent<DiscoTile>().color_array = Palette();
@@ -962,8 +971,7 @@ public static class Scenes
 		GameObject cam = Cam("Main Camera", true);
 		cam.AddComponent<AudioListener>();
 		cam.AddComponent<Stored_Data>();
-		cam.AddComponent<HideCursor>();
-		cam.AddComponent<ControllerControlClass>();
+		Controls(cam);
 		Common("PartyVoid");
 		GameObject dummy = Make("character_dummy");
 		Make("dummy_body", dummy).AddComponent<Renderer>();

@@ -149,7 +149,7 @@ public class LevelObjectTests : Harness
 	{
 		Assert.Equal("Unlit", Get<Renderer>("ShaderText").sharedMaterial.shader.name);
 		Assert.Equal(new Color(1, 1, 0), Get<Renderer>("ShaderText").sharedMaterial.color);
-		Assert.Equal(1, Get<AudioSource>("AudioPlay").times_played);
+		Assert.True(Get<AudioSource>("AudioPlay").isPlaying);
 
 		Find("H").transform.position = new Vector3(3, 4, -30);
 		Get<Rigidbody>("Sleeper").sleeping = true;

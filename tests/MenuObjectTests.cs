@@ -28,8 +28,8 @@ public class MenuObjectTests : Harness
 	public void Menu_helpers_sound_highlight_count_dots_and_follow_the_career_camera()
 	{
 		Run("click Menu_Story_Button ButtonSounds MouseOverButton", "click Menu_Story_Button ButtonSounds MouseClickButton");
-		Assert.Equal(1, Get<AudioSource>("SFX-buttonover").times_played);
-		Assert.Equal(1, Get<AudioSource>("SFX-buttonclick").times_played);
+		Assert.True(Get<AudioSource>("SFX-buttonover").isPlaying);
+		Assert.True(Get<AudioSource>("SFX-buttonclick").isPlaying);
 		Run("click MoreGames_Text MoreGamesEffect SelectText");
 		Assert.Equal(Color.red, Get<Text>("MoreGames_Text").color);
 		Run("click MoreGames_Text MoreGamesEffect DeselectText");

@@ -46,7 +46,6 @@ namespace Steamworks
 
 	public struct LeaderboardScoresDownloaded_t
 	{
-		public SteamLeaderboard_t m_hSteamLeaderboard;
 		public SteamLeaderboardEntries_t m_hSteamLeaderboardEntries;
 		public int m_cEntryCount;
 	}
@@ -54,8 +53,6 @@ namespace Steamworks
 	public struct LeaderboardScoreUploaded_t
 	{
 		public byte m_bSuccess;
-		public SteamLeaderboard_t m_hSteamLeaderboard;
-		public int m_nScore;
 	}
 
 	/// <summary>
@@ -203,7 +200,7 @@ namespace Steamworks
 			ulong me = SteamStore.local_user.m_SteamID;
 			bool keep_old = method == ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest && scores.TryGetValue(me, out int old) && old <= score;
 			if (!keep_old) scores[me] = score;
-			return SteamStore.Answer(new LeaderboardScoreUploaded_t { m_bSuccess = 1, m_hSteamLeaderboard = board, m_nScore = score });
+			return SteamStore.Answer(new LeaderboardScoreUploaded_t { m_bSuccess = 1 });
 		}
 
 		/// <summary>
@@ -232,7 +229,6 @@ namespace Steamworks
 			SteamStore.downloads.Add(picked.ToArray());
 			return SteamStore.Answer(new LeaderboardScoresDownloaded_t
 			{
-				m_hSteamLeaderboard = board,
 				m_hSteamLeaderboardEntries = new SteamLeaderboardEntries_t { m_SteamLeaderboardEntries = (ulong)SteamStore.downloads.Count },
 				m_cEntryCount = picked.Count,
 			});

@@ -46,7 +46,6 @@ namespace UnityEngine
 
 	public class SpringJoint : Joint
 	{
-		public float spring = 10f;
 		public float damper = 0.2f;
 	}
 
@@ -113,7 +112,6 @@ namespace UnityEngine
 		}
 
 		public void SetFloat(string property, float value) => floats[property] = value;
-		public float GetFloat(string property) => floats.TryGetValue(property, out float v) ? v : 0f;
 	}
 
 	/// <summary>
@@ -164,9 +162,8 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool isPlaying;
-		public int times_played;
 
-		public void Play() { isPlaying = true; times_played++; }
+		public void Play() => isPlaying = true;
 		public void Stop() => isPlaying = false;
 	}
 

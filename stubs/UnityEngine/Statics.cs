@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static int height = 1080;
 	}
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, JoystickButton0 = 330, JoystickButton1 = 331 }
+	public enum KeyCode { Return = 13, Mouse0 = 323, JoystickButton0 = 330, JoystickButton1 = 331 }
 
 	/// <summary>
 	/// The host presses and releases buttons and keys, sets axes, the mouse and the joysticks;

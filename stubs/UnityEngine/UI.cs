@@ -55,7 +55,7 @@ namespace UnityEngine.UI
 
 	public struct ColorBlock
 	{
-		public Color normalColor, highlightedColor;
+		public Color highlightedColor;
 	}
 
 	public struct Navigation
@@ -69,7 +69,7 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour
 	{
 		public bool interactable = true;
-		public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white };
+		public ColorBlock colors = new ColorBlock { highlightedColor = Color.white };
 		public Navigation navigation = new Navigation { mode = Navigation.Mode.Automatic };
 	}
 
