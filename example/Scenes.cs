@@ -40,6 +40,7 @@ public static class Scenes
 	public static void Build(string scene)
 	{
 		value_changed.Clear();
+		hats = locked_hats = null;
 		if (scene == "Menu") Menu();
 		else if (scene == "PartyVoid") PartyVoid();
 		else Level(scene);
@@ -222,22 +223,35 @@ public static class Scenes
 	}
 
 	/// <summary>
+	/// The scene's hat prefabs, shared by every Game_LoadHat in it.
+	/// </summary>
+	static GameObject[] hats, locked_hats;
+
+	/// <summary>
 	/// Game_LoadHat's hats: 1 to Stored_Data.overall_hat_count, each with a locked form.
 	/// </summary>
 	static void Hats(Game_LoadHat loader)
 	{
 		int count = Stored_Data.overall_hat_count + 1;
-		loader.hat_array = new GameObject[count];
-		loader.hat_locked_array = new GameObject[count];
+		if (hats == null)
+		{
+			hats = new GameObject[count];
+			locked_hats = new GameObject[count];
+			for (int i = 1; i < count; i++)
+			{
+				hats[i] = Prefab(Make("hat_" + i));
+				hats[i].AddComponent<Renderer>();
+				locked_hats[i] = Prefab(Make("hat_" + i + "_locked"));
+				locked_hats[i].AddComponent<Renderer>();
+			}
+		}
+		loader.hat_array = hats;
+		loader.hat_locked_array = locked_hats;
 		loader.hat_position = new Vector3[count];
 		loader.hat_rotation = new Vector3[count];
 		loader.hat_scale = new Vector3[count];
 		for (int i = 1; i < count; i++)
 		{
-			loader.hat_array[i] = Prefab(Make("hat_" + i));
-			loader.hat_array[i].AddComponent<Renderer>();
-			loader.hat_locked_array[i] = Prefab(Make("hat_" + i + "_locked"));
-			loader.hat_locked_array[i].AddComponent<Renderer>();
 			loader.hat_position[i] = new Vector3(0, 0.5f, 0);
 			loader.hat_scale[i] = Vector3.one;
 		}

@@ -37,9 +37,14 @@ namespace UnityEngine
 		public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
 		public static void DestroyObject(Object o, float t) => Engine.Destroy(o, t);
 
+		/// <summary>
+		/// The GameObject an object is, or is part of.
+		/// </summary>
+		internal static GameObject Owner(Object o) => o is Component c ? c.gameObject : (GameObject)o;
+
 		public static void DontDestroyOnLoad(Object o)
 		{
-			GameObject go = o is Component c ? c.gameObject : (GameObject)o;
+			GameObject go = Owner(o);
 			while (go.transform.parent != null) go = go.transform.parent.gameObject;
 			go.persistent = true;
 		}
@@ -50,7 +55,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
 		{
 			T copy = Engine.Clone(original, null);
-			Transform t = copy is Component c ? c.transform : ((GameObject)(Object)copy).transform;
+			Transform t = Owner(copy).transform;
 			t.position = position;
 			t.rotation = rotation;
 			if (parent != null) t.parent = parent;
@@ -61,7 +66,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
 			T copy = Engine.Clone(original, parent);
-			Engine.Wake((copy is Component c ? c.gameObject : (GameObject)(Object)copy));
+			Engine.Wake(Owner(copy));
 			return copy;
 		}
 	}
