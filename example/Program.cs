@@ -15,9 +15,13 @@
 //                               trigger-enter, trigger-stay, trigger-exit, collision-enter, collision-stay
 //   show                        print what is shown: scene, cameras, canvases, boards, texts
 //   get OBJECT COMPONENT MEMBER print a field or property of a component
+//   set OBJECT COMPONENT MEMBER VALUE   set a script's field (bool, int, float, string), as the
+//                               inspector does while the game plays
 //   prefs KEY...                print PlayerPrefs values
 //   achievements                print the achievements stored with Steam
 // Names with spaces go in double quotes; a line starting with # is a comment.
+// When the environment setting PLAYERPREFS_FILE names a file, PlayerPrefs are read from it at the
+// start and written to it at the end (Application.Quit or the end of the input), as Unity keeps them.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,7 +35,8 @@ public static class Program
 {
 	public static void Main()
 	{
-		Start();
+		string prefs_file = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE");
+		Start(prefs_file);
 		string line;
 		while ((line = Console.ReadLine()) != null && !Application.quit_requested)
 		{
@@ -43,14 +48,17 @@ public static class Program
 				Console.WriteLine("cannot do that: " + e.Message);
 			}
 		}
+		if (prefs_file != null) PlayerPrefs.WriteTo(prefs_file);
 	}
 
 	/// <summary>
-	/// A first launch: a new engine, and the Menu scene, which Unity loads first.
+	/// A launch: a new engine, the PlayerPrefs kept in prefs_file if there are any (a first launch
+	/// without), and the Menu scene, which Unity loads first.
 	/// </summary>
-	public static void Start()
+	public static void Start(string prefs_file = null)
 	{
 		Engine.Reset();
+		if (prefs_file != null && System.IO.File.Exists(prefs_file)) PlayerPrefs.ReadFrom(prefs_file);
 		Engine.scene_builder = Scenes.Build;
 		Engine.LoadScene("Menu");
 	}
@@ -86,6 +94,10 @@ public static class Program
 			case "contact": Engine.Contact(Message(a[0]), Find(a[1]), Find(a[2])); break;
 			case "show": Show(); break;
 			case "get": Console.WriteLine(a[0] + "." + a[1] + "." + a[2] + " = " + Format(Member(a[0], a[1], a[2]))); break;
+			case "set":
+				FieldInfo field = ComponentOf(a[0], a[1]).GetType().GetField(a[2]) ?? throw new ArgumentException(a[1] + " has no field " + a[2]);
+				field.SetValue(ComponentOf(a[0], a[1]), Convert.ChangeType(a[3], field.FieldType, CultureInfo.InvariantCulture));
+				break;
 			case "prefs":
 				foreach (string k in a) Console.WriteLine(k + " = " + (PlayerPrefs.HasKey(k) ? PlayerPrefs.GetInt(k) != 0 || PlayerPrefs.GetFloat(k) == 0 ? PlayerPrefs.GetInt(k).ToString() : Format(PlayerPrefs.GetFloat(k)) : "(none)"));
 				break;

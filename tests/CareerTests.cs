@@ -175,8 +175,7 @@ public class CareerTests : Harness
 		GameAchievements.Achievements_unlock(7);
 		Assert.True(Achieved(7));
 		Assert.True(Achieved(18));
-		Get<MyAchievementsScript>("SteamAchievementsObject").DANGER_delete_achievements = true;
-		Run("frames 1");
+		Run("set SteamAchievementsObject MyAchievementsScript DANGER_delete_achievements true", "frames 1");
 		Assert.False(Achieved(7));
 		Assert.False(Achieved(18));
 

@@ -4,6 +4,9 @@
 // and Debug.Log are printed.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -88,11 +91,25 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Kept in memory for the process; Engine.Reset empties it.
+	/// Kept in memory for the process; Engine.Reset empties it. The host keeps them between runs
+	/// in a file, as Unity keeps them on disk: one "key, int or float, value" a line, tab separated.
 	/// </summary>
 	public static class PlayerPrefs
 	{
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+		public static void ReadFrom(string path)
+		{
+			foreach (string line in File.ReadAllLines(path))
+			{
+				string[] f = line.Split('\t');
+				if (f[1] == "int") values[f[0]] = int.Parse(f[2], CultureInfo.InvariantCulture);
+				else values[f[0]] = float.Parse(f[2], CultureInfo.InvariantCulture);
+			}
+		}
+
+		public static void WriteTo(string path)
+			=> File.WriteAllLines(path, values.Select(v => v.Key + "\t" + (v.Value is int ? "int" : "float") + "\t" + Convert.ToString(v.Value, CultureInfo.InvariantCulture)));
 
 		public static bool HasKey(string key) => values.ContainsKey(key);
 		public static int GetInt(string key) => values.TryGetValue(key, out object v) && v is int i ? i : 0;
