@@ -13,6 +13,7 @@
 //   slide OBJECT VALUE          drag a slider or scrollbar to VALUE
 //   contact MESSAGE A B         the physics engine reports a contact between objects A and B:
 //                               trigger-enter, trigger-stay, trigger-exit, collision-enter, collision-stay
+//   move OBJECT X Y Z           the physics engine moves an object to X, Y, Z (a fall or a push)
 //   show                        print what is shown: scene, cameras, canvases, boards, texts
 //   get OBJECT COMPONENT MEMBER print a field or property of a component
 //   set OBJECT COMPONENT MEMBER VALUE   set a script's field (bool, int, float, string), as the
@@ -92,6 +93,7 @@ public static class Program
 			case "click": Click(a[0], a[1], a[2], a.Length > 3 ? a[3] : null); break;
 			case "slide": Slide(a[0], Number(a[1])); break;
 			case "contact": Engine.Contact(Message(a[0]), Find(a[1]), Find(a[2])); break;
+			case "move": Find(a[0]).transform.position = new Vector3(Number(a[1]), Number(a[2]), Number(a[3])); break;
 			case "show": Show(); break;
 			case "get": Console.WriteLine(a[0] + "." + a[1] + "." + a[2] + " = " + Format(Member(a[0], a[1], a[2]))); break;
 			case "set":

@@ -323,7 +323,9 @@ public static class Scenes
 		Chain(true, buttons.ToArray());
 		top.transform.Find("Menu_Story_Button").gameObject.AddComponent<ButtonSounds>();
 		Anim(Ui("Menu_Horizontal_Bot", canvas), "Menu_Bot_Shown");
-		Label("MoreGames_Text", canvas, "More games").gameObject.AddComponent<MoreGamesEffect>().C_over = Color.red;
+		MoreGamesEffect more_games = Label("MoreGames_Text", canvas, "More games").gameObject.AddComponent<MoreGamesEffect>();
+		more_games.C_normal = Color.white;
+		more_games.C_over = Color.red;
 
 		GameObject welcome = Board("WelcomeBoard", canvas);
 		welcome.AddComponent<WelcomeMessage>();
@@ -731,10 +733,12 @@ public static class Scenes
 	{
 		GameObject board = Board("TutorialBoard", canvas);
 		TutorialMessage message = board.AddComponent<TutorialMessage>();
+		string mouse_text = "Hold the left or right mouse button to lift a hand, move the mouse to move it and let go to grab.";
+		string pad_text = "Hold the left or right trigger to lift a hand, move the stick to move it and let go to grab.";
 		foreach (string t in new[] { "TutorialBoard-Text1", "TutorialBoard-Text2" })
 		{
-			Label(t, board).enabled = false;
-			Label(t + "_Shadow", board).enabled = false;
+			Label(t, board, t.EndsWith("1") ? mouse_text : pad_text).enabled = false;
+			Label(t + "_Shadow", board, t.EndsWith("1") ? mouse_text : pad_text).enabled = false;
 		}
 		message.mouse_1 = Ui("TutorialBoard_Mouse1", board).transform;
 		message.mouse_2 = Ui("TutorialBoard_Mouse2", board).transform;
@@ -942,6 +946,7 @@ public static class Scenes
 		GameObject torn = Body("TornBoard", props, "GrabEnvironment");
 		torn.GetComponent<Rigidbody>().isKinematic = true;
 		torn.AddComponent<Make_torn_objects_not_grabable>();
+		torn.AddComponent<UnfreezeOnClimberTouch>();
 		Make("TornBoard_hold", torn, "GrabEnvironment");
 
 		GameObject pair_a = Body("classic_grab_a", props);
@@ -950,6 +955,7 @@ public static class Scenes
 		pair_b.GetComponent<Rigidbody>().isKinematic = true;
 		pair_a.AddComponent<Tutorial_2_falling_grab_manager>().other_one = pair_b;
 		pair_b.AddComponent<Tutorial_2_falling_grab_manager>().other_one = pair_a;
+		pair_a.AddComponent<UnfreezeOnClimberTouch>();
 
 		GameObject glue = Make("GlueZone", props);
 		glue.AddComponent<Collider>();
@@ -965,6 +971,13 @@ public static class Scenes
 		GameObject falling = Make("FallingPlank", props);
 		Anim(falling, "Falling", false);
 		falling.AddComponent<disableAnimatorAfterAnimation>().add_rigidbody = true;
+		GameObject plank_trigger = Make("FallingPlankTrigger", props);
+		plank_trigger.AddComponent<Collider>();
+		PlayAnimOnTouch drops = plank_trigger.AddComponent<PlayAnimOnTouch>();
+		drops.is_trigger = true;
+		drops.just_effect = true;
+		drops.start_anim_of_object = falling;
+		drops.add_rigidbodies = new GameObject[0];
 		GameObject label = Make("ShaderText", props);
 		label.AddComponent<Renderer>();
 		Change_text_shader_color shader = label.AddComponent<Change_text_shader_color>();

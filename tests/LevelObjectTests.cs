@@ -73,13 +73,11 @@ public class LevelObjectTests : Harness
 		Assert.False(Kinematic("UnfreezeRock"));
 		Assert.True(Get<Animator>("UnfreezeRock").enabled);
 
-		Get<Rigidbody>("TornBoard").isKinematic = false;
-		Run("frames 1");
+		Run("contact collision-enter TornBoard H1", "frames 1");
 		Assert.Equal("Untagged", Find("TornBoard").tag);
 		Assert.Equal("Untagged", Find("TornBoard_hold").tag);
 
-		Get<Rigidbody>("classic_grab_a").isKinematic = false;
-		Run("frames 1");
+		Run("contact collision-enter classic_grab_a H2", "frames 1");
 		Assert.Null(Get<Rigidbody>("classic_grab"));
 		Assert.Null(Find("classic_grab_b"));
 
@@ -135,9 +133,7 @@ public class LevelObjectTests : Harness
 
 		Assert.Equal(3, Count("Projectile"));
 		Get<ProjectileShoot>("Cannon").auto_fire = false;
-		Find("Projectile").transform.position = new Vector3(0, -11, 0);
-		Find("DroppedItem_body").transform.position = new Vector3(0, -10, 0);
-		Run("frames 1");
+		Run("move Projectile 0 -11 0", "move DroppedItem_body 0 -10 0", "frames 1");
 		Assert.Equal(2, Count("Projectile"));
 		Assert.Equal(1, Count("DroppedItem"));
 		Run("frames 5");
@@ -162,8 +158,7 @@ public class LevelObjectTests : Harness
 		Run("frames 50");
 		Assert.NotEqual(first, Get<Renderer>("DiscoTile").sharedMaterial.color);
 
-		Get<Animator>("FallingPlank").enabled = true;
-		Run("frames 20");
+		Run("contact trigger-enter FallingPlankTrigger B1", "frames 20");
 		Assert.Null(Get<Animator>("FallingPlank"));
 		Assert.NotNull(Get<Rigidbody>("FallingPlank"));
 	}

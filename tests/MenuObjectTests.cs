@@ -33,7 +33,7 @@ public class MenuObjectTests : Harness
 		Run("click MoreGames_Text MoreGamesEffect SelectText");
 		Assert.Equal(Color.red, Get<Text>("MoreGames_Text").color);
 		Run("click MoreGames_Text MoreGamesEffect DeselectText");
-		Assert.Equal(Get<MoreGamesEffect>("MoreGames_Text").C_normal, Get<Text>("MoreGames_Text").color);
+		Assert.Equal(Color.white, Get<Text>("MoreGames_Text").color);
 
 		Assert.False(Get<CanvasScaler>("CareerCanvas").enabled);
 		Run("click \"Main Camera\" MenuControl MM_to_CM", "frames 30");
