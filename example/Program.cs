@@ -9,7 +9,10 @@
 //   mouse X Y                   move the mouse to screen position X, Y
 //   joysticks [NAME...]         the joysticks plugged in (none when no name is given)
 //   screen W H                  the screen size in pixels
-//   click OBJECT COMPONENT METHOD [ARG]   a UI click: the button's method is called
+//   click OBJECT COMPONENT METHOD [ARG]   a UI click: the button's method is called (not when it
+//                               is a button's On Click and that button is inactive or not interactable)
+//   navigate up|down|left|right a pad's move: the selection follows the selected control's link
+//   submit                      a pad's submit: the selected button's On Click, if interactable
 //   slide OBJECT VALUE          drag a slider or scrollbar to VALUE
 //   contact MESSAGE A B         the physics engine reports a contact between objects A and B:
 //                               trigger-enter, trigger-stay, trigger-exit, collision-enter, collision-stay
@@ -91,6 +94,8 @@ public static class Program
 			case "joysticks": Input.SetJoysticks(a); break;
 			case "screen": UnityEngine.Screen.width = int.Parse(a[0]); UnityEngine.Screen.height = int.Parse(a[1]); break;
 			case "click": Click(a[0], a[1], a[2], a.Length > 3 ? a[3] : null); break;
+			case "navigate": Navigate(a[0]); break;
+			case "submit": Submit(); break;
 			case "slide": Slide(a[0], Number(a[1])); break;
 			case "contact": Engine.Contact(Message(a[0]), Find(a[1]), Find(a[2])); break;
 			case "move": Find(a[0]).transform.position = new Vector3(Number(a[1]), Number(a[2]), Number(a[3])); break;
@@ -154,15 +159,53 @@ public static class Program
 		=> Find(obj).GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == type) ?? throw new ArgumentException(obj + " has no " + type);
 
 	/// <summary>
-	/// What the event system does for a click: the method wired on the button is called.
+	/// What the event system does for a click: the method wired on the button is called. Where the
+	/// call is the On Click of buttons that are all inactive or not interactable, nothing is called.
 	/// </summary>
 	public static void Click(string obj, string type, string method, string arg = null)
 	{
 		Component target = ComponentOf(obj, type);
-		MethodInfo m = target.GetType().GetMethod(method);
+		List<GameObject> buttons = Scenes.on_click.Where(b => b.Value == (target, method, arg)).Select(b => b.Key).ToList();
+		if (buttons.Count > 0 && !buttons.Any(Pressable)) Console.WriteLine(buttons[0].name + " is not interactable or not active: nothing is called");
+		else Call(target, method, arg);
+	}
+
+	static bool Pressable(GameObject button) => button && button.activeInHierarchy && button.GetComponent<Button>().interactable;
+
+	static void Call(Component target, string method, string arg)
+	{
+		MethodInfo m = target.GetType().GetMethod(method) ?? throw new ArgumentException(target.GetType().Name + " has no method " + method);
 		object[] args = m.GetParameters().Select(p => Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
 		try { m.Invoke(target, args); }
 		catch (TargetInvocationException e) { Engine.Report(target, method, e.InnerException); }
+	}
+
+	static GameObject Selected() => EventSystem.current ? EventSystem.current.currentSelectedGameObject : null;
+
+	/// <summary>
+	/// The input module's move: the selection follows the selected control's link in that
+	/// direction, to an active control; nothing where the link is empty or navigation is None.
+	/// </summary>
+	static void Navigate(string direction)
+	{
+		Selectable from = Selected() ? Selected().GetComponent<Selectable>() : null;
+		if (!from || from.navigation.mode == Navigation.Mode.None) return;
+		Navigation n = from.navigation;
+		Selectable to = direction == "up" ? n.selectOnUp : direction == "down" ? n.selectOnDown : direction == "left" ? n.selectOnLeft
+			: direction == "right" ? n.selectOnRight : throw new ArgumentException("no direction " + direction);
+		if (to && to.gameObject.activeInHierarchy) EventSystem.current.SetSelectedGameObject(to.gameObject);
+	}
+
+	/// <summary>
+	/// The input module's submit: the selected button is pressed, its On Click called if it is
+	/// interactable.
+	/// </summary>
+	static void Submit()
+	{
+		GameObject selected = Selected();
+		if (!selected || !Scenes.on_click.TryGetValue(selected, out var wired)) return;
+		if (Pressable(selected)) Call(wired.script, wired.method, wired.arg);
+		else Console.WriteLine(selected.name + " is not interactable: nothing is called");
 	}
 
 	/// <summary>
@@ -186,7 +229,7 @@ public static class Program
 		const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 		FieldInfo f = c.GetType().GetField(name, any);
 		if (f != null) return f.GetValue(f.IsStatic ? null : c);
-		PropertyInfo p = c.GetType().GetProperty(name, any);
+		PropertyInfo p = c.GetType().GetProperty(name, any) ?? throw new ArgumentException(type + " has no member " + name);
 		return p.GetValue(c);
 	}
 

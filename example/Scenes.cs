@@ -16,6 +16,11 @@ public static class Scenes
 	public static readonly Dictionary<GameObject, Action> value_changed = new Dictionary<GameObject, Action>();
 
 	/// <summary>
+	/// What each button's On Click calls, as wired in the scene: the script, its method and argument.
+	/// </summary>
+	public static readonly Dictionary<GameObject, (Component script, string method, string arg)> on_click = new Dictionary<GameObject, (Component, string, string)>();
+
+	/// <summary>
 	/// The animator controller data of the scene: each clip and the state it ends in. Clips last
 	/// clip_length seconds; states missing here stay until played away.
 	/// </summary>
@@ -40,6 +45,7 @@ public static class Scenes
 	public static void Build(string scene)
 	{
 		value_changed.Clear();
+		on_click.Clear();
 		hats = locked_hats = null;
 		if (scene == "Menu") Menu();
 		else if (scene == "PartyVoid") PartyVoid();
@@ -81,12 +87,13 @@ public static class Scenes
 		foreach (string name in names) { Label(name, parent); Label(name + "_Shadow", parent); }
 	}
 
-	static GameObject Btn(string name, GameObject parent)
+	static GameObject Btn(string name, GameObject parent, Component script = null, string method = null, string arg = null)
 	{
 		GameObject go = Ui(name, parent);
 		go.tag = "SceneButton";
 		go.AddComponent<Image>();
 		go.AddComponent<Button>();
+		if (script != null) on_click[go] = (script, method, arg);
 		return go;
 	}
 
@@ -300,7 +307,8 @@ public static class Scenes
 		Screen_canvas("AchievementsCanvas2", false);
 		Cam("Achievements_Camera", false);
 		GameObject credits = Screen_canvas("CreditsCanvas", false);
-		Btn("Credits_Link", credits).AddComponent<Credits_Redirect>();
+		GameObject link = Btn("Credits_Link", credits);
+		on_click[link] = (link.AddComponent<Credits_Redirect>(), "OpenPage", "https://example.com/credits");
 		Cam("Credits_Camera", false).AddComponent<CameraCreditsRotation>();
 
 		GameObject steam = Make("SteamAchievementsObject");
@@ -317,25 +325,29 @@ public static class Scenes
 		GameObject canvas = Screen_canvas("MainCanvas", true);
 		GameObject top = Ui("Menu_Horizontal_Top", canvas);
 		Anim(top, "CareerUIShown");
-		var buttons = new List<GameObject>();
-		foreach (string b in new[] { "Menu_Story_Button", "Menu_Characater_Button", "Menu_Editor_Button", "Menu_Challenges_Button", "Menu_Options_Button", "Menu_Credits_Button" })
-			buttons.Add(Btn(b, top));
-		Chain(true, buttons.ToArray());
-		top.transform.Find("Menu_Story_Button").gameObject.AddComponent<ButtonSounds>();
+		MenuControl menu = cam.GetComponent<MenuControl>();
+		GameObject story = Btn("Menu_Story_Button", top, menu, "MM_to_CM");
+		GameObject character = Btn("Menu_Characater_Button", top, menu, "MM_to_CHM");
+		GameObject party = Btn("Menu_Editor_Button", top, menu, "MM_to_MPM");
+		GameObject challenges = Btn("Menu_Challenges_Button", top, menu, "MainMenu_to_Challenges");
+		GameObject options_button = Btn("Menu_Options_Button", top);
+		GameObject credits_button = Btn("Menu_Credits_Button", top);
+		Chain(true, story, character, party, challenges, options_button, credits_button);
+		story.AddComponent<ButtonSounds>();
 		Anim(Ui("Menu_Horizontal_Bot", canvas), "Menu_Bot_Shown");
 		MoreGamesEffect more_games = Label("MoreGames_Text", canvas, "More games").gameObject.AddComponent<MoreGamesEffect>();
 		more_games.C_normal = Color.white;
 		more_games.C_over = Color.red;
 
 		GameObject welcome = Board("WelcomeBoard", canvas);
-		welcome.AddComponent<WelcomeMessage>();
-		Btn("WelcomeBoard_Button_Close", welcome);
+		Btn("WelcomeBoard_Button_Close", welcome, welcome.AddComponent<WelcomeMessage>(), "PressedOK");
 
 		GameObject credits = Board("CreditsBoard", canvas);
 		CreditsBoard board = credits.AddComponent<CreditsBoard>();
 		board.home_url = "https://example.com/home";
 		board.twitter_url = "https://example.com/news";
-		Btn("CreditsBoard_Button_Close", credits);
+		Btn("CreditsBoard_Button_Close", credits, board, "ButtonClose");
+		on_click[credits_button] = (board, "ButtonShow", null);
 
 		GameObject options = Board("OptionsBoard", canvas);
 		OptionsBoard options_board = options.AddComponent<OptionsBoard>();
@@ -346,7 +358,8 @@ public static class Scenes
 		Slide("MUSIC_slider", options, 0, 1, data.SaveMUSIC);
 		Slide("SENSITIVITY_slider", options, 0, 1, data.SaveSENSITIVITY);
 		Ui("QualityScrollbar", options).AddComponent<Scrollbar>();
-		Btn("Options_Close_Button", options);
+		Btn("Options_Close_Button", options, options_board, "CloseBoard");
+		on_click[options_button] = (options_board, "ShowBoard", null);
 		Chain(false, options.transform.Find("GUI_slider").gameObject, options.transform.Find("SFX_slider").gameObject,
 			options.transform.Find("MUSIC_slider").gameObject, options.transform.Find("SENSITIVITY_slider").gameObject,
 			options.transform.Find("Options_Close_Button").gameObject);
@@ -381,11 +394,14 @@ public static class Scenes
 		}
 		GameObject rest = Ui("EverythingElse", canvas);
 		Anim(rest, "CareerUIShown");
-		Btn("Career_Button_Left", rest);
-		Btn("Career_Button_Right", rest);
-		Btn("Career_Button_Menu", rest);
-		Anim(Ui("EnterParent", canvas), "CareerUIShownEnter");
-		Btn("StoryEnter", canvas.transform.Find("EnterParent").gameObject);
+		GameObject left = Btn("Career_Button_Left", rest, selection, "PreviousStage");
+		GameObject right = Btn("Career_Button_Right", rest, selection, "NextStage");
+		GameObject menu_button = Btn("Career_Button_Menu", rest, cam.GetComponent<MenuControl>(), "CM_to_MM");
+		GameObject enter_parent = Ui("EnterParent", canvas);
+		Anim(enter_parent, "CareerUIShownEnter");
+		GameObject enter = Btn("StoryEnter", enter_parent, selection, "ShowPreview");
+		Chain(true, left, enter, right);
+		Chain(false, menu_button, enter);
 		GameObject name_parent = Ui("LevelNameParent", canvas);
 		Anim(name_parent, "CareerNameIdle");
 		selection.StageNameObj = Label("Career_LevelName", name_parent).gameObject;
@@ -403,20 +419,21 @@ public static class Scenes
 		canvas.AddComponent<CanvasScalerAutoEnabler>();
 
 		GameObject preview = Board("LevelPreview", canvas);
-		preview.AddComponent<LevelPreview_COOP>();
+		LevelPreview_COOP coop = preview.AddComponent<LevelPreview_COOP>();
 		Labels(preview, "Career_Level_Info", "Career_LevelInfo_Coop", "Career_LevelInfo_Coop1", "Career_LevelInfo_Coop2", "Career_LevelInfo_Name");
 		Label("Career_Button_Coop_Text", preview);
-		Btn("Career_Button_Play", preview).AddComponent<ButtonSelectNextIfDisabled>().is_special = true;
-		Btn("Career_Button_Leaderboards", preview);
+		GameObject play = Btn("Career_Button_Play", preview, selection, "ProceedPreview");
+		play.AddComponent<ButtonSelectNextIfDisabled>().is_special = true;
 		Ui("LevelIcon", preview).AddComponent<Image>();
 
 		GameObject scores = Board("ScoreBoard", canvas);
 		ScoreBoard_Story story = scores.AddComponent<ScoreBoard_Story>();
+		Chain(false, play, Btn("Career_Button_Coop", preview, coop, "CoopButtonPress"), Btn("Career_Button_Leaderboards", preview, story, "ShowLeaderBoards"));
 		story.my_color_red = Color.red;
 		Labels(scores, "ScoreBoard-BestTimes", "ScoreBoard-Name");
 		Label("ScoreBoard_Button_Mode_Text", scores);
 		Label("ScoreBoard_Button_Close_Text", scores);
-		Btn("ScoreBoard_Button_Close", scores);
+		Chain(true, Btn("ScoreBoard_Button_Mode", scores, story, "SwitchButton"), Btn("ScoreBoard_Button_Close", scores, story, "CloseLeaderBoards"));
 		var avatars = new List<Transform>();
 		foreach (string list in new[] { "", "F" })
 		{
@@ -444,18 +461,15 @@ public static class Scenes
 		dots.loading_object_shadow = Label("Loading_dots_Shadow", loading).gameObject;
 
 		GameObject time = Board("TimeBoard", canvas);
-		time.AddComponent<TimeBoard>();
 		Labels(time, "TimeBoard-Name", "TimeBoard-Time");
-		Btn("TimeBoard_Button_Close", time);
+		Btn("TimeBoard_Button_Close", time, time.AddComponent<TimeBoard>(), "NextWindow");
 
 		GameObject unlocked = Board("UnlockedBoard", canvas);
-		unlocked.AddComponent<Unlockables>();
 		Labels(unlocked, "UnlockedBoard-Name", "UnlockedBoard-Time");
-		Btn("UnlockedBoard_Button_Close", unlocked);
+		Btn("UnlockedBoard_Button_Close", unlocked, unlocked.AddComponent<Unlockables>(), "CloseUnlockMessage");
 
 		GameObject finish = Board("CareerFinishBoard", canvas);
-		finish.AddComponent<FinishBoard>();
-		Btn("CarreerFinishBoard_Button_Close", finish);
+		Btn("CarreerFinishBoard_Button_Close", finish, finish.AddComponent<FinishBoard>(), "CloseUnlockMessage");
 
 		GameObject level_cam = Cam("Level_Camera", false);
 		Anim(level_cam, "LEVEL_SELECTION_AT_1", false);
@@ -469,15 +483,17 @@ public static class Scenes
 		GameObject canvas = Screen_canvas("CharacterCanvas", false);
 		GameObject rest = Ui("Character_EverythingElse", canvas);
 		Anim(rest, "CareerUIShown");
-		Btn("Character_Customization_Button_Menu", rest);
-		GameObject left = Btn("Character_Button_Left", rest);
-		GameObject right = Btn("Character_Button_Right", rest);
+		Character_Customization hats = cam.GetComponent<Character_Customization>();
+		GameObject menu_button = Btn("Character_Customization_Button_Menu", rest, cam.GetComponent<MenuControl>(), "CHM_to_MM");
+		GameObject left = Btn("Character_Button_Left", rest, hats, "Head_arr_previous");
+		GameObject right = Btn("Character_Button_Right", rest, hats, "Head_arr_next");
 		right.AddComponent<ButtonSelectNextIfDisabled>().target_object = left;
 		left.AddComponent<ButtonSelectNextIfDisabled>().target_object = right;
 		right.AddComponent<FixUnlockedButtons>();
+		Chain(true, left, right);
+		Chain(false, menu_button, left);
 		GameObject board = Board("CharacterBoard", canvas);
-		board.AddComponent<CharacterMessage>();
-		Btn("CharacterBoard_Button_Close", board);
+		Btn("CharacterBoard_Button_Close", board, board.AddComponent<CharacterMessage>(), "PressedOK");
 		Cam("Character_Camera", false);
 		GameObject preview = Make("H_customization", character_objects);
 		preview.AddComponent<Renderer>();
@@ -502,20 +518,27 @@ public static class Scenes
 		}
 		GameObject rest = Ui("ChallengesEverythingElse", canvas);
 		Anim(rest, "CareerUIShown");
-		foreach (string b in new[] { "Challenges_Button_Left", "Challenges_Button_Right", "Challenges_Button_Menu" }) Btn(b, rest);
+		GameObject left = Btn("Challenges_Button_Left", rest, challenges, "PreviousPagePressed");
+		GameObject right = Btn("Challenges_Button_Right", rest, challenges, "NextPagePressed");
+		var column = new List<GameObject> { Btn("Challenges_Button_Menu", rest, cam.GetComponent<MenuControl>(), "Challenges_to_MainMenu") };
 		Labels(rest, "Challenges_ChallengeName");
 		challenges.stage_texts = new Transform[11];
 		challenges.stage_buttons = new Transform[11];
 		for (int i = 1; i <= 10; i++)
 		{
-			GameObject button = Btn("Challenges_Stage" + i + "_Button", rest);
+			GameObject button = Btn("Challenges_Stage" + i + "_Button", rest, challenges, "SelectButtonPressed", i.ToString());
 			Label("Text", button);
+			column.Add(button);
 			challenges.stage_buttons[i] = button.transform;
 			challenges.stage_texts[i] = Label("Challenges_Stage" + i + "_Text", rest).transform;
 			Label("Challenges_Stage" + i + "_Text_Shadow", rest);
 		}
 		challenges.stage_buttons[0] = challenges.stage_buttons[1];
-		Anim(Ui("ChallengesEnterParent", canvas), "CareerUIShownEnter");
+		GameObject enter_parent = Ui("ChallengesEnterParent", canvas);
+		Anim(enter_parent, "CareerUIShownEnter");
+		column.Add(Btn("ChallengesEnter", enter_parent, challenges, "LoadLevel"));
+		Chain(false, column.ToArray());
+		Chain(true, left, column[column.Count - 1], right);
 		GameObject preview = Board("ChallengesLevelPreview", canvas, "CareerUIShownPreview");
 		Labels(preview, "Challenges_StageName", "Challenges_LevelInfo");
 		Ui("Challenges_LevelIcon", preview).AddComponent<Image>();
@@ -534,16 +557,13 @@ public static class Scenes
 		Labels(title, "Challenges_LevelName_ChallengeName");
 
 		GameObject board = Board("ChallengesBoard", canvas);
-		board.AddComponent<ChallengesMessage>();
-		Btn("ChallengesBoard_Button_Close", board);
+		Btn("ChallengesBoard_Button_Close", board, board.AddComponent<ChallengesMessage>(), "PressedOK");
 		GameObject unlocked = Board("ChallengesUnlockedBoard", canvas);
-		unlocked.AddComponent<ChallengeUnlockMessage>();
-		Btn("CHUnlockedBoard_Button_Close", unlocked);
+		Btn("CHUnlockedBoard_Button_Close", unlocked, unlocked.AddComponent<ChallengeUnlockMessage>(), "ButtonPressed");
 		GameObject finished = Board("ChallengesFinishedBoard", canvas);
-		finished.AddComponent<ChallengeCompleteMessage>();
 		Label("CHFinishedBoard-Name", finished);
 		Label("CHFinishedBoard-Name_Shadow", finished);
-		Btn("CHFinishedBoard_Button_Close", finished);
+		Btn("CHFinishedBoard_Button_Close", finished, finished.AddComponent<ChallengeCompleteMessage>(), "ButtonPressed");
 		Cam("Challenges_Camera", false);
 	}
 
@@ -552,21 +572,28 @@ public static class Scenes
 		GameObject canvas = Screen_canvas("MultiplayerCanvas", false);
 		GameObject rest = Ui("MinigamesEverythingElse", canvas);
 		Anim(rest, "CareerUIShown");
-		GameObject menu_button = Btn("Minigames_Button_Menu", rest);
-		for (int i = 1; i <= 4; i++) Label("Text", Btn("Player" + i + "_Button", rest));
+		Minigames_Player_Config party = cam.AddComponent<Minigames_Player_Config>();
+		GameObject menu_button = Btn("Minigames_Button_Menu", rest, cam.GetComponent<MenuControl>(), "MPM_to_MM");
+		var row = new List<GameObject>();
+		for (int i = 1; i <= 4; i++)
+		{
+			row.Add(Btn("Player" + i + "_Button", rest, party, "Character_Button_Pressed", i.ToString()));
+			Label("Text", row[i - 1]);
+		}
 		Anim(Ui("MinigamesPlayers", canvas), "MinigamesPlayerUIShown");
-		GameObject enter = Btn("PartyMode_Enter", canvas);
+		GameObject enter = Btn("PartyMode_Enter", canvas, party, "EnterPressed");
 		Anim(enter, "CareerUIHiddenEnter");
-		Chain(true, rest.transform.Find("Player4_Button").gameObject, menu_button);
+		// Enter sits between Player4 and the menu button while it is shown; the row's links come last.
+		Chain(true, row[3], enter, menu_button);
+		row.Add(menu_button);
+		Chain(true, row.ToArray());
 		PartyMode_ButtonConnections links = rest.transform.Find("Player4_Button").gameObject.AddComponent<PartyMode_ButtonConnections>();
 		links.EnterButton = enter;
 		links.OtherButton = menu_button;
 		GameObject message = Board("PartyMessage", canvas);
-		message.AddComponent<PartyMessage>();
-		Btn("PartyMessage_Button_Close", message);
+		Btn("PartyMessage_Button_Close", message, message.AddComponent<PartyMessage>(), "PressedOK");
 		Cam("Multiplayer_Camera", false);
 
-		Minigames_Player_Config party = cam.AddComponent<Minigames_Player_Config>();
 		party.spawned_selected_character = new GameObject[5];
 		party.character_prefabs = new GameObject[5];
 		for (int i = 1; i <= 4; i++)
@@ -650,8 +677,9 @@ public static class Scenes
 
 		Anim(Make("DeathMessage"), "DeathMessageShow", false);
 		GameObject in_game_menu = Board("InGameMenu", null);
-		Btn("GameMenu_Button_Back", in_game_menu);
-		Btn("GameMenu_Button_Exit", in_game_menu);
+		InGameMenuControl menu = cam.GetComponent<InGameMenuControl>();
+		Chain(false, Btn("GameMenu_Button_Back", in_game_menu, menu, "HideMenu"),
+			Btn("GameMenu_Button_Exit", in_game_menu, menu, story ? "ExitToMenu_Story" : "ExitToMenu_Challenges"));
 
 		GameObject canvas = Screen_canvas("Canvas", true);
 		Tutorial_Control tutorial = canvas.AddComponent<Tutorial_Control>();
@@ -744,7 +772,7 @@ public static class Scenes
 		message.mouse_2 = Ui("TutorialBoard_Mouse2", board).transform;
 		message.gamepad_1 = Ui("TutorialBoard_Gamepad1", board).transform;
 		message.gamepad_2 = Ui("TutorialBoard_Gamepad2", board).transform;
-		GameObject close = Btn("TutorialBoard_Button_Close", board);
+		GameObject close = Btn("TutorialBoard_Button_Close", board, message, "PressedOK");
 		ControllerMoseButtonHide prompt = close.AddComponent<ControllerMoseButtonHide>();
 		prompt.mouse_button = Ui("TutorialBoard_Close_Mouse", close).transform;
 		prompt.controller_button = Ui("TutorialBoard_Close_Pad", close).transform;

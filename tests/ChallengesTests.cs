@@ -25,6 +25,8 @@ public class ChallengesTests : Harness
 		Assert.True(Get<Button>("Challenges_Stage1_Button").interactable);
 		Assert.False(Get<Button>("Challenges_Stage2_Button").interactable);
 		Assert.Equal("locked", Find("Challenges_Stage2_Button").transform.Find("Text").GetComponent<Text>().text);
+		Run("click \"Main Camera\" ChallengesScript SelectButtonPressed 2", "frames 5");
+		Assert.Equal(1, Get<ChallengesScript>("Main Camera").selected_stage);
 
 		Run("click \"Main Camera\" ChallengesScript NextPagePressed", "frames 20", "click \"Main Camera\" ChallengesScript NextPagePressed", "frames 20");
 		Assert.Equal(3, ChallengesScript.current_page);

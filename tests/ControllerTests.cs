@@ -61,8 +61,7 @@ public class ControllerTests : Harness
 	{
 		Run("frames 20", "tap Cancel", "frames 20", "joysticks pad1", "frames 2", "click \"Main Camera\" MenuControl MM_to_CHM", "frames 30", "tap Cancel", "frames 20");
 		for (int i = 1; i < Stored_Data.overall_hat_count; i++) Run("click \"Main Camera\" Character_Customization Head_arr_next");
-		EventSystem.current.SetSelectedGameObject(Find("Character_Button_Right"));
-		Run("frames 1");
+		Run("navigate down", "navigate right", "frames 1");
 		Assert.Equal("Character_Button_Left", Selected.name);
 
 		var waiting = typeof(FixUnlockedButtons).GetField("my_switch", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
@@ -75,6 +74,17 @@ public class ControllerTests : Harness
 			"click LevelPreview LevelPreview_COOP CoopButtonPress", "frames 2");
 		Assert.Equal("Career_Button_Play", Selected.name);
 		Assert.Equal(Color.red, Get<Image>("Career_Button_Play").color);
+	}
+
+	[Fact]
+	public void The_pad_moves_along_the_links_and_submits_the_selected_button()
+	{
+		Run("frames 20", "joysticks pad1", "frames 5", "submit", "frames 20", "navigate right", "navigate left", "submit", "frames 30");
+		Assert.True(Get<Canvas>("CareerCanvas").enabled);
+		Assert.Equal("Career_Button_Menu", Selected.name);
+		Run("navigate down", "submit", "frames 20");
+		Assert.Equal("CareerUIShownPreview", State("LevelPreview"));
+		Assert.Equal("Career_Button_Play", Selected.name);
 	}
 
 	[Fact]
