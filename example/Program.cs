@@ -102,8 +102,9 @@ public static class Program
 			case "show": Show(); break;
 			case "get": Console.WriteLine(a[0] + "." + a[1] + "." + a[2] + " = " + Format(Member(a[0], a[1], a[2]))); break;
 			case "set":
-				FieldInfo field = ComponentOf(a[0], a[1]).GetType().GetField(a[2]) ?? throw new ArgumentException(a[1] + " has no field " + a[2]);
-				field.SetValue(ComponentOf(a[0], a[1]), Convert.ChangeType(a[3], field.FieldType, CultureInfo.InvariantCulture));
+				Component script = ComponentOf(a[0], a[1]);
+				FieldInfo field = script.GetType().GetField(a[2]) ?? throw new ArgumentException(a[1] + " has no field " + a[2]);
+				field.SetValue(script, Convert.ChangeType(a[3], field.FieldType, CultureInfo.InvariantCulture));
 				break;
 			case "prefs":
 				foreach (string k in a) Console.WriteLine(k + " = " + (PlayerPrefs.HasKey(k) ? PlayerPrefs.GetInt(k) != 0 || PlayerPrefs.GetFloat(k) == 0 ? PlayerPrefs.GetInt(k).ToString() : Format(PlayerPrefs.GetFloat(k)) : "(none)"));
@@ -188,7 +189,8 @@ public static class Program
 	/// </summary>
 	static void Navigate(string direction)
 	{
-		Selectable from = Selected() ? Selected().GetComponent<Selectable>() : null;
+		GameObject selected = Selected();
+		Selectable from = selected ? selected.GetComponent<Selectable>() : null;
 		if (!from || from.navigation.mode == Navigation.Mode.None) return;
 		Navigation n = from.navigation;
 		Selectable to = direction == "up" ? n.selectOnUp : direction == "down" ? n.selectOnDown : direction == "left" ? n.selectOnLeft

@@ -587,7 +587,7 @@ public static class Scenes
 		Chain(true, row[3], enter, menu_button);
 		row.Add(menu_button);
 		Chain(true, row.ToArray());
-		PartyMode_ButtonConnections links = rest.transform.Find("Player4_Button").gameObject.AddComponent<PartyMode_ButtonConnections>();
+		PartyMode_ButtonConnections links = row[3].AddComponent<PartyMode_ButtonConnections>();
 		links.EnterButton = enter;
 		links.OtherButton = menu_button;
 		GameObject message = Board("PartyMessage", canvas);
@@ -765,8 +765,9 @@ public static class Scenes
 		string pad_text = "Hold the left or right trigger to lift a hand, move the stick to move it and let go to grab.";
 		foreach (string t in new[] { "TutorialBoard-Text1", "TutorialBoard-Text2" })
 		{
-			Label(t, board, t.EndsWith("1") ? mouse_text : pad_text).enabled = false;
-			Label(t + "_Shadow", board, t.EndsWith("1") ? mouse_text : pad_text).enabled = false;
+			string text = t.EndsWith("1") ? mouse_text : pad_text;
+			Label(t, board, text).enabled = false;
+			Label(t + "_Shadow", board, text).enabled = false;
 		}
 		message.mouse_1 = Ui("TutorialBoard_Mouse1", board).transform;
 		message.mouse_2 = Ui("TutorialBoard_Mouse2", board).transform;
