@@ -1,7 +1,8 @@
 // The host program: it does Unity's part for the game's scripts. It builds the scenes (Scenes.cs),
 // runs the engine stand-in's frame loop and takes the user's input, one command a line on standard
 // input:
-//   frames N                    run N frames (0.02 s each)
+//   frames N [S]                run N frames of S seconds (0.02 by default; a longer frame runs
+//                               several fixed steps of 0.02 s, as on a slow machine)
 //   press B / release B         hold or let go of input button B ("Fire1", "Cancel", ...)
 //   tap B                       press B for one frame, then release it for one frame
 //   key K                       key K (Return, Escape, ...) down for one frame
@@ -19,8 +20,8 @@
 //   move OBJECT X Y Z           the physics engine moves an object to X, Y, Z (a fall or a push)
 //   show                        print what is shown: scene, cameras, canvases, boards, texts
 //   get OBJECT COMPONENT MEMBER print a field or property of a component
-//   set OBJECT COMPONENT MEMBER VALUE   set a script's field (bool, int, float, string), as the
-//                               inspector does while the game plays
+//   set OBJECT COMPONENT MEMBER VALUE   set a script's field (bool, int, float, string; null clears
+//                               an object field), as the inspector does while the game plays
 //   prefs KEY...                print PlayerPrefs values
 //   achievements                print the achievements stored with Steam
 // Names with spaces go in double quotes; a line starting with # is a comment.
@@ -47,7 +48,7 @@ public static class Program
 			if (line.Trim().Length == 0) continue;
 			Console.WriteLine("> " + line.Trim());
 			try { Run(line); }
-			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is NullReferenceException)
+			catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidCastException || e is IndexOutOfRangeException || e is NullReferenceException)
 			{
 				Console.WriteLine("cannot do that: " + e.Message);
 			}
@@ -74,7 +75,11 @@ public static class Program
 		string[] a = words.Skip(1).ToArray();
 		switch (words[0])
 		{
-			case "frames": Engine.Frames(int.Parse(a[0])); break;
+			case "frames":
+				Time.deltaTime = a.Length > 1 ? float.Parse(a[1], CultureInfo.InvariantCulture) : 0.02f;
+				Engine.Frames(int.Parse(a[0]));
+				Time.deltaTime = 0.02f;
+				break;
 			case "press": Input.SetButton(a[0], true); break;
 			case "release": Input.SetButton(a[0], false); break;
 			case "tap":
@@ -104,7 +109,7 @@ public static class Program
 			case "set":
 				Component script = ComponentOf(a[0], a[1]);
 				FieldInfo field = script.GetType().GetField(a[2]) ?? throw new ArgumentException(a[1] + " has no field " + a[2]);
-				field.SetValue(script, Convert.ChangeType(a[3], field.FieldType, CultureInfo.InvariantCulture));
+				field.SetValue(script, a[3] == "null" ? null : Convert.ChangeType(a[3], field.FieldType, CultureInfo.InvariantCulture));
 				break;
 			case "prefs":
 				foreach (string k in a) Console.WriteLine(k + " = " + (PlayerPrefs.HasKey(k) ? PlayerPrefs.GetInt(k) != 0 || PlayerPrefs.GetFloat(k) == 0 ? PlayerPrefs.GetInt(k).ToString() : Format(PlayerPrefs.GetFloat(k)) : "(none)"));

@@ -18,10 +18,10 @@ public class CareerTests : Harness
 	/// Plays the current stage's level: the first press starts the clock, then the hand grabs the
 	/// final object after the given frames, and the level ends back in the Menu.
 	/// </summary>
-	static void Climb(int frames)
+	static void Climb(int frames, string end = "frames 120")
 	{
 		Run("click \"Main Camera\" Level_selection ShowPreview", "frames 20", "click \"Main Camera\" Level_selection ProceedPreview", "frames 40",
-			"press Fire1", "frames " + frames, "contact trigger-enter H1 play_on_grab", "release Fire1", "frames 120");
+			"press Fire1", "frames " + frames, "contact trigger-enter H1 play_on_grab", "release Fire1", end);
 	}
 
 	static string Text(string name) => Get<Text>(name).text;
@@ -103,6 +103,15 @@ public class CareerTests : Harness
 		Assert.Equal(6, Level_selection.current_stage);
 		Assert.Equal("stage 6", Text("Career_LevelName"));
 		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
+	public void On_a_slow_machine_the_finish_is_written_once()
+	{
+		Unlocked(5);
+		Climb(50, "frames 50 0.06");
+		Assert.Equal(6, PlayerPrefs.GetInt("unlocked_levels"));
+		Assert.Equal("New record!", Text("TimeBoard-Name"));
 	}
 
 	[Fact]

@@ -90,8 +90,18 @@ public class LevelObjectTests : Harness
 	}
 
 	[Fact]
+	public void A_lever_with_no_target_still_unfreezes_its_list()
+	{
+		Run("set ActivateLever ActivateLever target null", "set ActivateLever ActivateLever change_boolean_condition \"\"",
+			"contact collision-enter ActivateLever H1");
+		Assert.False(Kinematic("LeverCrate"));
+		Assert.Empty(Engine.errors);
+	}
+
+	[Fact]
 	public void The_force_field_pushes_bodies_inside_once_its_button_is_pressed_and_the_turbine_lifts()
 	{
+		Run("contact trigger-enter ForceField1 BreakOnTag", "contact collision-enter BreakOnTag B1");
 		Run("contact trigger-enter ForceField1 L1", "frames 5");
 		Assert.Equal(Vector3.zero, Get<Rigidbody>("L1").velocity);
 		Run("contact trigger-enter Stairs_Button B1", "frames 1");
@@ -106,6 +116,7 @@ public class LevelObjectTests : Harness
 		Assert.Equal(Vector3.zero, Get<Rigidbody>("H").velocity);
 		Run("contact trigger-enter Turbine B1", "frames 2", "contact trigger-exit Turbine B1", "frames 2");
 		Assert.Equal(2 * 50 * Time.fixedDeltaTime, Get<Rigidbody>("H").velocity.y, 3);
+		Assert.Empty(Engine.errors);
 	}
 
 	[Fact]

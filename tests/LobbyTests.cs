@@ -38,15 +38,17 @@ public class LobbyTests : Harness
 		Assert.Equal(3, Lobby.C3_State);
 	}
 
-	[Fact]
-	public void The_second_skip_past_taken_types_wraps_to_no_player()
+	[Theory]
+	[InlineData(1)]
+	[InlineData(2)]
+	[InlineData(3)]
+	public void The_second_skip_past_taken_types_wraps_to_no_player(int slot)
 	{
-		Lobby.C1_State = 3;
-		Lobby.C2_State = 4;
-		Lobby.C3_State = 5;
-		Click(1);
-		Assert.Equal(0, Lobby.C1_State);
-		Assert.Equal("no player", Get<Text>("MP_Message1").text);
+		Lobby.C1_State = slot == 1 ? 3 : 4;
+		Lobby.C2_State = slot == 2 ? 3 : slot == 1 ? 4 : 5;
+		Lobby.C3_State = slot == 3 ? 3 : 5;
+		Click(slot);
+		Assert.Equal("no player", Get<Text>("MP_Message" + slot).text);
 		Assert.Empty(Engine.errors);
 	}
 

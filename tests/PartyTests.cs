@@ -57,6 +57,18 @@ public class PartyTests : Harness
 	}
 
 	[Fact]
+	public void On_a_slow_machine_a_win_gives_its_points_once()
+	{
+		Run("tap Cancel", "frames 20");
+		Press(1);
+		Press(2);
+		Run("frames 20", "click \"Main Camera\" Minigames_Player_Config EnterPressed", "frames 330",
+			"contact trigger-enter FinishZone H1", "frames 40 0.06");
+		Assert.Equal("PartyVoid", Scene);
+		Assert.Equal(4, Minigames_Player_Config.player_scores[1]);
+	}
+
+	[Fact]
 	public void A_player_who_leaves_drops_out_and_hides_enter_below_two()
 	{
 		Press(1);

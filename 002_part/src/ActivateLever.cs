@@ -31,7 +31,7 @@ void OnCollisionEnter(Collision other)
 		if(target != null){
 			target.GetComponent <Animator> ().enabled = true;
 		}
-		if(change_boolean_condition != null){
+		if(!string.IsNullOrEmpty(change_boolean_condition)){
 			target.GetComponent <Animator> ().SetBool(change_boolean_condition, true);
 		}
 		// Each listed object must carry a Rigidbody; clearing isKinematic hands it to physics.

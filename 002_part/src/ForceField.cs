@@ -25,7 +25,7 @@ public class ForceField : MonoBehaviour
         {
             foreach(Transform rig in targets)
             {
-                if(rig.GetComponent<Rigidbody>())
+                if(rig && rig.GetComponent<Rigidbody>())
                 {
                     rig.GetComponent<Rigidbody>().AddForce(force_dir);
                 }

@@ -148,6 +148,9 @@ public class PlayAnimOnTouch : MonoBehaviour {
                 // before the Menu scene loads.
                 ScoreCounter.score_for_level = level_number;
                 SceneManager.LoadScene("Menu");
+                // The scene switches only at the end of the frame, so no later fixed step of a
+                // slow frame may write the progress again.
+                enabled = false;
             }
         }
     }

@@ -125,6 +125,9 @@ public class StageFinish : MonoBehaviour {
 					SceneManager.LoadScene ("Menu");
 
 				}
+				// The scene switches only at the end of the frame, so no later fixed step of a
+				// slow frame may give the points or rewards again.
+				enabled = false;
 				
 				
 			}

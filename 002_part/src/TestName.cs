@@ -209,10 +209,9 @@ public class TestName : MonoBehaviour
 			    GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Num_"+num.ToString()+"_shadow").GetComponent<Text>().text = "#" + rank;
 			}
 			string temp = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser).ToString();
-			string temp2 = SteamFriends.GetPersonaName();
-			// The player's row is found by matching display names. This method only ever sets the
-			// highlight and never restores a slot's colour.
-			if (temp == temp2)
+			// The player's row is found by the account id, as two players may share a name. This
+			// method only ever sets the highlight and never restores a slot's colour.
+			if (entry.m_steamIDUser.m_SteamID == SteamUser.GetSteamID().m_SteamID)
 			{
 			    GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Num_"+num.ToString()).GetComponent<Text>().color = higlight_color;
 			    GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).GetComponent<Text>().color = higlight_color;
@@ -231,6 +230,7 @@ public class TestName : MonoBehaviour
 			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).GetComponent<Text>().text = temp3;
 			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Time_"+num.ToString()+"_shadow").GetComponent<Text>().text = temp3;
 		    
+			m_LargeAvatar = null;
 			int iFriend = SteamFriends.GetMediumFriendAvatar( entry.m_steamIDUser );
 			uint ImageWidth;
 			uint ImageHeight;
@@ -250,8 +250,7 @@ public class TestName : MonoBehaviour
 				
 			    }
 			}
-			// If the avatar could not be read, the slot gets whatever texture m_LargeAvatar last
-			// held, or null before any load.
+			// If the avatar could not be read, the slot gets no texture.
 			GameObject.Find("Avatar"+num).GetComponent<RawImage>().texture = m_LargeAvatar;
 			GameObject.Find("Avatar"+num).GetComponent<RawImage>().enabled = true;
 			GameObject.Find("Avatar"+num+"_shadow").GetComponent<Image>().enabled = true;
@@ -282,8 +281,7 @@ public class TestName : MonoBehaviour
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Num_"+num.ToString()+"_shadow").GetComponent<Text>().text = "#" + rank;
 			}
 			string temp = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser).ToString();
-			string temp2 = SteamFriends.GetPersonaName();
-			if (temp == temp2)
+			if (entry.m_steamIDUser.m_SteamID == SteamUser.GetSteamID().m_SteamID)
 			{
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Num_"+num.ToString()).GetComponent<Text>().color = higlight_color;
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).GetComponent<Text>().color = higlight_color;
@@ -300,6 +298,7 @@ public class TestName : MonoBehaviour
 			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).GetComponent<Text>().text = temp3;
 			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Time_"+num.ToString()+"_shadow").GetComponent<Text>().text = temp3;
 		    
+			m_LargeAvatar = null;
 			int iFriend = SteamFriends.GetMediumFriendAvatar( entry.m_steamIDUser );
 			uint ImageWidth;
 			uint ImageHeight;
@@ -333,9 +332,10 @@ public class TestName : MonoBehaviour
 
 
     private void OnScoreUploadResult(LeaderboardScoreUploaded_t pCallback, bool failure) {
-        // A failed upload shows nothing. On success, the view around the player is reloaded.
+        // Either way the view around the player is reloaded, so a failed upload still clears
+        // "Loading" and shows the stored scores.
         if (pCallback.m_bSuccess != 1 || failure) {
-
+	    GetGlobalLeaderboardWithMe();
         }else{
 	    GetGlobalLeaderboardWithMe();
         }

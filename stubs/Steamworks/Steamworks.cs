@@ -243,6 +243,11 @@ namespace Steamworks
 		}
 	}
 
+	public static class SteamUser
+	{
+		public static CSteamID GetSteamID() => SteamStore.local_user;
+	}
+
 	public static class SteamFriends
 	{
 		public static string GetPersonaName() => Environment.GetEnvironmentVariable("STEAM_PERSONA_NAME") ?? "Player";

@@ -33,6 +33,14 @@ namespace UnityEngine
 		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name;
 
+		/// <summary>
+		/// A destroyed object's members throw, as Unity's do.
+		/// </summary>
+		internal void Check()
+		{
+			if (destroyed) throw new MissingReferenceException("The object of type " + GetType().Name + " has been destroyed but you are still trying to access it.");
+		}
+
 		public static void Destroy(Object o) => Engine.Destroy(o, 0f);
 		public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
 		public static void DestroyObject(Object o, float t) => Engine.Destroy(o, t);
@@ -114,6 +122,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
+			Check();
 			foreach (Component c in components)
 				if (c is T found && !c.destroyed) return found;
 			return default(T);
@@ -151,6 +160,11 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.FindWithTag(tag);
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class Component : Object
 	{
 		internal bool awoken;
@@ -160,7 +174,11 @@ namespace UnityEngine
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
-		public T GetComponent<T>() => gameObject.GetComponent<T>();
+		public T GetComponent<T>()
+		{
+			Check();
+			return gameObject.GetComponent<T>();
+		}
 
 		/// <summary>
 		/// Called on a copy made by Instantiate once its fields are copied.
