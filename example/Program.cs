@@ -76,7 +76,7 @@ public static class Program
 		switch (words[0])
 		{
 			case "frames":
-				Time.deltaTime = a.Length > 1 ? float.Parse(a[1], CultureInfo.InvariantCulture) : 0.02f;
+				Time.deltaTime = a.Length > 1 ? Number(a[1]) : 0.02f;
 				Engine.Frames(int.Parse(a[0]));
 				Time.deltaTime = 0.02f;
 				break;
@@ -285,7 +285,7 @@ public static class Program
 			Console.WriteLine("  " + (t.name == "Text" ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text);
 		foreach (TextMesh t in All<TextMesh>().Where(t => t.text != "" && !t.name.EndsWith("Shadow") && !t.name.EndsWith("_shadow")))
 			Console.WriteLine("  " + (t.name == "Text" ? t.transform.parent.name + "/" : "") + t.name + ": " + t.text);
-		GameObject selected = EventSystem.current ? EventSystem.current.currentSelectedGameObject : null;
+		GameObject selected = Selected();
 		if (selected) Console.WriteLine("selected: " + selected.name);
 		Console.WriteLine("cursor: " + (Cursor.visible ? "visible" : "hidden") + ", " + Cursor.lockState);
 	}

@@ -39,14 +39,14 @@ public class LobbyTests : Harness
 	}
 
 	[Theory]
-	[InlineData(1)]
-	[InlineData(2)]
-	[InlineData(3)]
-	public void The_second_skip_past_taken_types_wraps_to_no_player(int slot)
+	[InlineData(1, 3, 4, 5)]
+	[InlineData(2, 4, 3, 5)]
+	[InlineData(3, 4, 5, 3)]
+	public void The_second_skip_past_taken_types_wraps_to_no_player(int slot, int state1, int state2, int state3)
 	{
-		Lobby.C1_State = slot == 1 ? 3 : 4;
-		Lobby.C2_State = slot == 2 ? 3 : slot == 1 ? 4 : 5;
-		Lobby.C3_State = slot == 3 ? 3 : 5;
+		Lobby.C1_State = state1;
+		Lobby.C2_State = state2;
+		Lobby.C3_State = state3;
 		Click(slot);
 		Assert.Equal("no player", Get<Text>("MP_Message" + slot).text);
 		Assert.Empty(Engine.errors);
