@@ -9,9 +9,8 @@ public partial class Change_text_shader_color : MonoBehaviour {
 
 	public virtual void Start(
 	) {
-		bool a = true;
 		if (new_shader != null && // new NEMUŽE bÝT blbý!
-				povolit_zmenu_shadera == a) {
+				povolit_zmenu_shadera) {
 			this.gameObject.GetComponent<Renderer>().material.shader = new_shader;
 		}
 		// The color is set even when the shader swap is skipped; material gives this renderer its

@@ -55,7 +55,7 @@ public class ProjectileShoot : MonoBehaviour
             if (!shoot_finished)
             {
                 shoot_finished = true;
-                Transform shoot_projectile = Instantiate(projectile, transform.position, transform.rotation) as Transform;
+                Transform shoot_projectile = Instantiate(projectile, transform.position, transform.rotation);
 
                 shoot_projectile.GetComponent<Rigidbody>().AddForce(transform.up * forward_force);
                 // Each torque axis is drawn from 0 to max_rotation_force, so the spin is never

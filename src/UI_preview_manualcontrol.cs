@@ -40,6 +40,6 @@ public class UI_preview_manualcontrol : MonoBehaviour {
 		// preview_state 0.5 on a 1920 width at size 1 gives x 960, the centre.
 		current_x_position = Mathf.Lerp(position_left,position_right,preview_state);
 
-		gameObject.GetComponent<RectTransform>().position = new Vector3(current_x_position,(float)(Screen.height/2),0);
+		gameObject.GetComponent<RectTransform>().position = new Vector3(current_x_position,Screen.height/2,0);
 	}
 }
