@@ -36,45 +36,45 @@ public class CrazyCarts_Logic : MonoBehaviour {
 			GameObject.Find("Main Camera").GetComponent<Movement>().ForceFall();
 			// grab object if any
 			if(GameObject.Find("Main Camera").GetComponent<Movement>().Hand_1_critical_object != null){
-				Transform the_child = GameObject.Find("Main Camera").GetComponent<Movement>().Hand_1_critical_object.transform;
-				if(the_child!=null){
-					if(the_child.GetComponent<Rigidbody>()){
+				Transform held_object = GameObject.Find("Main Camera").GetComponent<Movement>().Hand_1_critical_object.transform;
+				if(held_object!=null){
+					if(held_object.GetComponent<Rigidbody>()){
 						// checked rigidbody
 					}
 					else{
 						// When the grabbed collider has no Rigidbody of its own, the hinge
 						// attaches to its parent's body instead.
-						the_child = the_child.transform.parent;
+						held_object = held_object.transform.parent;
 					}
-					GameObject.Find("H1").AddComponent<HingeJoint>().connectedBody = the_child.GetComponent<Rigidbody>();
+					GameObject.Find("H1").AddComponent<HingeJoint>().connectedBody = held_object.GetComponent<Rigidbody>();
 					GameObject.Find("H1").GetComponent<HingeJoint>().axis = new Vector3(1,1,1);
 					GameObject.Find("H1").GetComponent<HingeJoint>().breakForce = grab_break_force;
 				}
 			}
 			if(GameObject.Find("Main Camera").GetComponent<Movement>().Hand_2_critical_object != null){
-				Transform the_parent = GameObject.Find("Main Camera").GetComponent<Movement>().Hand_2_critical_object.transform;
-				if(the_parent!=null){
-					if(the_parent.GetComponent<Rigidbody>()){
+				Transform held_object = GameObject.Find("Main Camera").GetComponent<Movement>().Hand_2_critical_object.transform;
+				if(held_object!=null){
+					if(held_object.GetComponent<Rigidbody>()){
 						// checked rigidbody
 					}
 					else{
-						the_parent = the_parent.transform.parent;
+						held_object = held_object.transform.parent;
 					}
-					GameObject.Find("H2").AddComponent<HingeJoint>().connectedBody = the_parent.GetComponent<Rigidbody>();
+					GameObject.Find("H2").AddComponent<HingeJoint>().connectedBody = held_object.GetComponent<Rigidbody>();
 					GameObject.Find("H2").GetComponent<HingeJoint>().axis = new Vector3(1,1,1);
 					GameObject.Find("H2").GetComponent<HingeJoint>().breakForce = grab_break_force;
 				}
 			
 			}
 			
-			foreach(Transform but in objects_array){
-				if(but==null){ continue;}
-				but.GetComponent<Rigidbody>().isKinematic = false;
+			foreach(Transform prop in objects_array){
+				if(prop==null){ continue;}
+				prop.GetComponent<Rigidbody>().isKinematic = false;
 			}
 			
-			foreach(Transform pup in thruster_array){
-				 pup.GetComponent<Rigidbody>().isKinematic = false;
-				 pup.GetComponent<ThrusterConfig>().TurnOn();
+			foreach(Transform thruster in thruster_array){
+				 thruster.GetComponent<Rigidbody>().isKinematic = false;
+				 thruster.GetComponent<ThrusterConfig>().TurnOn();
 			}
 			GameObject.Find("Main Camera").GetComponent<SmoothFollowScript>().bot_limit= bot_after_start;
 			GameObject.Find("Main Camera").GetComponent<SmoothFollowScript>().right_limit= right_after_start;

@@ -376,10 +376,9 @@ public class Minigames_Player_Config : MonoBehaviour
 
 	void reshuffle(string[] texts)
     {
-		int the_career_players = CountPlayers();
 		// Swaps positions 0 to the player count each with a random entry at or after it, drawn
 		// from the whole array.
-		for (int i = 0, count = the_career_players; i < count + 1; i++)
+		for (int i = 0, count = CountPlayers(); i < count + 1; i++)
 		{
 			string temp = texts[i];
 			int randomIndex = UnityEngine.Random.Range(i, texts.Length);

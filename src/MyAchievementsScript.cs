@@ -29,10 +29,10 @@ public class MyAchievementsScript : MonoBehaviour
     {
         if (SteamManager.Initialized)
         {
-            bool temp = false;
-            SteamUserStats.GetAchievement("ACHIEVEMENT_" + ach_id.ToString(), out temp);
+            bool achieved = false;
+            SteamUserStats.GetAchievement("ACHIEVEMENT_" + ach_id.ToString(), out achieved);
             // Already unlocked, so nothing is stored or re-requested.
-            if (temp)
+            if (achieved)
                 return;
             SteamUserStats.SetAchievement("ACHIEVEMENT_" + ach_id.ToString());
             SteamUserStats.StoreStats();

@@ -53,9 +53,9 @@ public class PistonLadder : MonoBehaviour {
                     current_open_time = open_time;
                     // Tags change only when the piston switches, so until it first opens the grab
                     // objects keep the tags they have in the scene.
-                    foreach (GameObject tmp in grab_objects)
+                    foreach (GameObject grab_object in grab_objects)
                     {
-                        tmp.tag = "Untagged";
+                        grab_object.tag = "Untagged";
                     }
                 }
             }
@@ -67,9 +67,9 @@ public class PistonLadder : MonoBehaviour {
                     closed = true;
                    gameObject.GetComponent<Animator>().Play("PistonLadderClose");
                     current_close_time = close_time;
-                    foreach (GameObject tmp in grab_objects)
+                    foreach (GameObject grab_object in grab_objects)
                     {
-                        tmp.tag = "GrabEnvironment";
+                        grab_object.tag = "GrabEnvironment";
                     }
                 }
             }

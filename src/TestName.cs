@@ -208,7 +208,7 @@ public class TestName : MonoBehaviour
 			    GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Num_"+num.ToString()).GetComponent<Text>().text = "#" + rank;
 			    GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Num_"+num.ToString()+"_shadow").GetComponent<Text>().text = "#" + rank;
 			}
-			string temp = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser).ToString();
+			string player_name = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser).ToString();
 			// The player's row is found by the account id, as two players may share a name. This
 			// method only ever sets the highlight and never restores a slot's colour.
 			if (entry.m_steamIDUser.m_SteamID == SteamUser.GetSteamID().m_SteamID)
@@ -220,15 +220,14 @@ public class TestName : MonoBehaviour
 			    GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).tag = "ToBeFlushed";
 			    GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).tag = "ToBeFlushed";
 			}
-			// The comparison above uses the full name; only the shown text is cut to 15
-			// characters.
-			if (temp.Length > 15)
-			    temp = temp.Substring(0,15);
-			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).GetComponent<Text>().text = temp;
-			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Name_"+num.ToString()+"_shadow").GetComponent<Text>().text = temp;
-			string temp3 = TimeBoard.ScoreToTime(entry.m_nScore);
-			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).GetComponent<Text>().text = temp3;
-			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Time_"+num.ToString()+"_shadow").GetComponent<Text>().text = temp3;
+			// Only the shown name is cut to 15 characters.
+			if (player_name.Length > 15)
+			    player_name = player_name.Substring(0,15);
+			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).GetComponent<Text>().text = player_name;
+			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Name_"+num.ToString()+"_shadow").GetComponent<Text>().text = player_name;
+			string time_text = TimeBoard.ScoreToTime(entry.m_nScore);
+			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).GetComponent<Text>().text = time_text;
+			GameObject.Find("ScoreBoard_TextObjects").transform.Find("Story_ScoreBoard_Time_"+num.ToString()+"_shadow").GetComponent<Text>().text = time_text;
 		    
 			m_LargeAvatar = null;
 			int iFriend = SteamFriends.GetMediumFriendAvatar( entry.m_steamIDUser );
@@ -280,7 +279,7 @@ public class TestName : MonoBehaviour
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Num_"+num.ToString()).GetComponent<Text>().text = "#" + rank;
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Num_"+num.ToString()+"_shadow").GetComponent<Text>().text = "#" + rank;
 			}
-			string temp = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser).ToString();
+			string player_name = SteamFriends.GetFriendPersonaName(entry.m_steamIDUser).ToString();
 			if (entry.m_steamIDUser.m_SteamID == SteamUser.GetSteamID().m_SteamID)
 			{
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Num_"+num.ToString()).GetComponent<Text>().color = higlight_color;
@@ -290,13 +289,13 @@ public class TestName : MonoBehaviour
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).tag = "ToBeFlushed";
 			    GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).tag = "ToBeFlushed";
 			}
-			if (temp.Length > 15)
-			    temp = temp.Substring(0,15);
-			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).GetComponent<Text>().text = temp;
-			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Name_"+num.ToString()+"_shadow").GetComponent<Text>().text = temp;
-			string temp3 = TimeBoard.ScoreToTime(entry.m_nScore);
-			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).GetComponent<Text>().text = temp3;
-			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Time_"+num.ToString()+"_shadow").GetComponent<Text>().text = temp3;
+			if (player_name.Length > 15)
+			    player_name = player_name.Substring(0,15);
+			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Name_"+num.ToString()).GetComponent<Text>().text = player_name;
+			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Name_"+num.ToString()+"_shadow").GetComponent<Text>().text = player_name;
+			string time_text = TimeBoard.ScoreToTime(entry.m_nScore);
+			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Time_"+num.ToString()).GetComponent<Text>().text = time_text;
+			GameObject.Find("ScoreBoard_TextObjectsFriends").transform.Find("Story_ScoreBoard_Time_"+num.ToString()+"_shadow").GetComponent<Text>().text = time_text;
 		    
 			m_LargeAvatar = null;
 			int iFriend = SteamFriends.GetMediumFriendAvatar( entry.m_steamIDUser );

@@ -46,31 +46,20 @@ public class TimeBoard : MonoBehaviour {
 	/// "01:05:12".
 	/// </summary>
 	public static string ScoreToTime(int score){
-		int hours = 0;
 		int minutes = 0;
 		int seconds = 0;
+		int hundredths = 0;
 		string time_string = string.Empty;
 
 		// transforming to competition time
 
-		hours = (score/6000);
-		score -= hours*6000;
-		minutes = (score/100);
-		score -= minutes*100;
-		seconds = score;
+		minutes = (score/6000);
+		score -= minutes*6000;
+		seconds = (score/100);
+		score -= seconds*100;
+		hundredths = score;
 
 		// forming string
-
-		if (hours == 0){
-			time_string += "00:";
-		} else if (hours <= 9){
-			time_string += "0";
-			time_string += hours.ToString();
-			time_string += ":";
-		} else {
-			time_string += hours.ToString();
-			time_string += ":";
-		}
 
 		if (minutes == 0){
 			time_string += "00:";
@@ -84,13 +73,24 @@ public class TimeBoard : MonoBehaviour {
 		}
 
 		if (seconds == 0){
-			time_string += "00";
+			time_string += "00:";
 		} else if (seconds <= 9){
 			time_string += "0";
 			time_string += seconds.ToString();
-			time_string += "";
+			time_string += ":";
 		} else {
 			time_string += seconds.ToString();
+			time_string += ":";
+		}
+
+		if (hundredths == 0){
+			time_string += "00";
+		} else if (hundredths <= 9){
+			time_string += "0";
+			time_string += hundredths.ToString();
+			time_string += "";
+		} else {
+			time_string += hundredths.ToString();
 			time_string += "";
 		}
 		return time_string;
