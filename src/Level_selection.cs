@@ -12,8 +12,7 @@ public class Level_selection : MonoBehaviour {
     // Global variables
     public static int current_stage = 1;
     /// <summary>
-    /// Upper bound for browsing. The counter text hardcodes "/14", so changing this alone leaves
-    /// the label out of step.
+    /// Upper bound for browsing, and the total the counter text shows.
     /// </summary>
     public static int max_stages = 14;
  
@@ -45,8 +44,8 @@ public class Level_selection : MonoBehaviour {
         // Only the current stage's label is forced to full scale on entry; the others keep
         // whatever scale the scene gives them.
         GameObject.Find("Stage" + current_stage + "_text").transform.Find("Animated_pivot").transform.localScale = new Vector3(1, 1, 1);
-        StageCounterObj.GetComponent<Text>().text = current_stage + "/14";
-        StageCounterObjShadow.GetComponent<Text>().text = current_stage + "/14";
+        StageCounterObj.GetComponent<Text>().text = current_stage + "/" + max_stages;
+        StageCounterObjShadow.GetComponent<Text>().text = current_stage + "/" + max_stages;
         StageNameObjShadow.GetComponent<Text>().text = stage_names[current_stage];
         StageNameObj.GetComponent<Text>().text = stage_names[current_stage];
 
@@ -80,8 +79,8 @@ public class Level_selection : MonoBehaviour {
                     StageNameObjShadow.GetComponent<Text>().text = stage_names[current_stage];
                     StageNameObj.GetComponent<Text>().text = stage_names[current_stage];
 
-                    StageCounterObj.GetComponent<Text>().text = current_stage + "/14";
-                    StageCounterObjShadow.GetComponent<Text>().text = current_stage + "/14";
+                    StageCounterObj.GetComponent<Text>().text = current_stage + "/" + max_stages;
+                    StageCounterObjShadow.GetComponent<Text>().text = current_stage + "/" + max_stages;
                 }
             }
         }

@@ -134,7 +134,7 @@ public class PlayAnimOnTouch : MonoBehaviour {
                   PlayerPrefs.SetInt("story_achievement", PlayerPrefs.GetInt("story_achievement") + 1);
                     // After the fourteenth level counted in sequence, achievement 21 is unlocked
                     // as well.
-                    if (PlayerPrefs.GetInt("story_achievement")==14)
+                    if (PlayerPrefs.GetInt("story_achievement")==Level_selection.max_stages)
                     {
                         GameAchievements.Achievements_unlock(21);//unlock hidden
                     }

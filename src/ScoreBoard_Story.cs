@@ -171,7 +171,7 @@ public class ScoreBoard_Story : MonoBehaviour {
             {
                 Unlockables.want_show = false;
                 // Stage 14 shows the FinishBoard instead of the regular unlock panel.
-                if (Level_selection.current_stage == 14)
+                if (Level_selection.current_stage == Level_selection.max_stages)
                 {
                     GameObject.Find("CareerFinishBoard").GetComponent<FinishBoard>().ShowUnlockMessage();
                     if (ControllerControlClass.controller_mode)
