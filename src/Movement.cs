@@ -260,8 +260,6 @@ public class Movement : MonoBehaviour {
 				if (!Input.GetButton ("Fire1") && !Input.GetButton ("Fire2")) {climbing_block = false;}
 				if (Input.GetButton ("Fire1") && Input.GetButton ("Fire2")) {ForceFall ();climbing_block = true;}
 
-				Vector3 mousePos = Input.mousePosition;
-
 				if (climbing_block == false){
 					// With hardcore_mode on, this hand reacts only while the other hand is
 					// holding, through a FixedJoint or kinematic. Otherwise it always reacts.
@@ -321,8 +319,6 @@ public class Movement : MonoBehaviour {
 
 							// Hand1 is kept at z = -30 and Hand2 at z = -29, so the two hands stay
 							// on separate depths.
-							mousePos.z = 9;
-
 							// The divisor is 6 * sensitivity. With Stored_Data.sensitivity 0.5 it
 							// is 6 * 0.51 = 3.06, so an axis value of 1 moves the hand about 0.33
 							// units. At 1.0 it is 6 * 0.01 = 0.06, about 16.7 units per axis unit.

@@ -252,8 +252,6 @@ public class MovementCoop : MonoBehaviour {
 					climbing_block = true;
 				}
 
-				Vector3 mousePos = Input.mousePosition;
-
 				if(!climbing_block) {
 					//ALLOW GRABBING
 					if(!hardcore_mode || Hand2.GetComponent<FixedJoint>() || Hand2.gameObject.GetComponent<Rigidbody>().isKinematic) {
@@ -302,8 +300,6 @@ public class MovementCoop : MonoBehaviour {
 								Destroy(Hand1.GetComponent<FixedJoint>(), 0);
 								Hand1_real.GetComponent<SpringJoint>().damper = 1500;
 							}
-
-							mousePos.z = 9;
 
 							// Maps the stored sensitivity to a divisor for stick movement: 1.0
 							// gives 0.01, so 6*sens is 0.06 and a full stick of 1 moves the hand

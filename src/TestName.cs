@@ -27,10 +27,6 @@ public class TestName : MonoBehaviour
     void Start()
     {
         RetrievedEntries = new List<LeaderboardEntry_t>();
-        if (SteamManager.Initialized)
-        {
-            string name = SteamFriends.GetPersonaName();
-        }
     }
 
     void OnEnable()
@@ -333,11 +329,7 @@ public class TestName : MonoBehaviour
     private void OnScoreUploadResult(LeaderboardScoreUploaded_t pCallback, bool failure) {
         // Either way the view around the player is reloaded, so a failed upload still clears
         // "Loading" and shows the stored scores.
-        if (pCallback.m_bSuccess != 1 || failure) {
-	    GetGlobalLeaderboardWithMe();
-        }else{
-	    GetGlobalLeaderboardWithMe();
-        }
+        GetGlobalLeaderboardWithMe();
     }
 
     public bool UploadScore( int score)
