@@ -29,11 +29,11 @@ public class lof_wind : MonoBehaviour {
         //once he fell - apply wind
 	    if(GameObject.Find("Main Camera").GetComponent<Movement>().climber_fell == true)
         {
-            foreach (Transform w in body_parts)
+            foreach (Transform part in body_parts)
             {
                 // Every call adds a new ConstantForce, so the component destroys itself after one
                 // application to avoid stacking forces.
-                w.gameObject.AddComponent<ConstantForce>().force = level_force;
+                part.gameObject.AddComponent<ConstantForce>().force = level_force;
             }
             Destroy(this, 0);
         }
